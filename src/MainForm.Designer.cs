@@ -225,7 +225,7 @@ namespace HART_viewer {
 			dockPaneStripToolWindowGradient1.InactiveTabGradient = tabGradient7;
 			dockPaneStripSkin1.ToolWindowGradient = dockPaneStripToolWindowGradient1;
 			dockPanelSkin1.DockPaneStripSkin = dockPaneStripSkin1;
-			this.dockPanel1.Skin = dockPanelSkin1;
+			this.dockPanel1.Theme = new PlainTheme(dockPanelSkin1);
 			this.dockPanel1.TabIndex = 3;
 			// 
 			// statusStrip1

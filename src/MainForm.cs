@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Threading;
+using HART_viewer.commands_HART;
 
 namespace HART_viewer {
 	public partial class MainForm : Form {
@@ -59,6 +60,7 @@ namespace HART_viewer {
 			this.RescanPort();
 			// Создание главного экрана
 			f_Output = new OutputForm(this);
+			f_message = new MessageForm();
 			f_device_base_cmd = new Device_base_cmd(this);
 			CreateButtonForm();
 
@@ -112,6 +114,7 @@ namespace HART_viewer {
 			f_cmd.Add_Command_Button(code_Command.Encoding_currently);
 			f_cmd.Add_Command_Button(code_Command.Start_DAC_fixation);
 			f_cmd.Add_Command_Button(code_Command.End_DAC_fixation);
+			f_cmd.Show(dockPanel1, DockState.DockTop);
 		}
 
 		void RescanPort() {
@@ -218,6 +221,7 @@ namespace HART_viewer {
 						t.Text = "График";
 						t.Tag = "График";
 						t.Click += new EventHandler(DefaultHART_ViewMenuItemClick);
+						viewToolStripMenuItem.DropDownItems.Add(t);
 						
 						XmlReader readeTagGraph = reader.ReadSubtree();
 
@@ -366,6 +370,7 @@ namespace HART_viewer {
 						t.Text = f_param.Text;
 						t.Tag = (form_params_list.Count-1).ToString();
 						t.Click += new EventHandler(DefaultHART_ViewMenuItemClick);
+						viewToolStripMenuItem.DropDownItems.Add(t);
 
 					}
 				}
