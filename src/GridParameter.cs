@@ -338,7 +338,7 @@ namespace HART_viewer
                 {
                     progressF = new Progress_form();
                     progressF.Show();
-                    progressF.Set_new_Max(5); 
+                    progressF.Set_new_Max(7); 
                 progressF.CancelTimeout_set = false;
                     progressF.BackgroundFunction = Workflow_Read_DeviceVariable;
                     progressF.Start_Process();
@@ -348,8 +348,6 @@ namespace HART_viewer
                     progressF.Dispose();
                     progressF = new Progress_form();
                     progressF.Show();
-                    // This branch sets the maximum to 7, matching the last progress value the
-                    // worker reports. The other branches use 5.
                     progressF.Set_new_Max(7); 
                 progressF.CancelTimeout_set = false;
                     progressF.BackgroundFunction = Workflow_Read_DeviceVariable;
@@ -361,7 +359,7 @@ namespace HART_viewer
             {
                 progressF = new Progress_form();
                 progressF.Show();
-                progressF.Set_new_Max(5); 
+                progressF.Set_new_Max(7); 
                 progressF.CancelTimeout_set = false;
                 progressF.BackgroundFunction = Workflow_Read_DeviceVariable;
                 progressF.Start_Process();
