@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace HART_viewer
@@ -326,6 +327,140 @@ namespace HART_viewer
         }
 
         /// <summary>
+        /// Runs on the progress form's background worker, as the read does. Every cell that is not
+        /// read-only is written by its Tag's index and type: int16/uint16 as records of index, high
+        /// byte, low byte with command 151, float/uint32 as records of index and four bytes, most
+        /// significant first, with command 152, nine and five records per request as the read
+        /// sends them. The cells then show the values the device echoed. A cell whose text does
+        /// not parse as its type (',' or '.' as the decimal point) is not sent and is marked orange.
+        /// </summary>
+        void Workflow_Write_DeviceVariable(System.ComponentModel.BackgroundWorker background)
+        {
+            background.ReportProgress(1, "Запись переменных в " + this.Text);
+            List<byte> List_INT = new List<byte>();
+            List<byte> List_FLOAT = new List<byte>();
+            List<_VARIABLE> varLIST = new List<_VARIABLE>();
+            List<DataGridViewCell> bad_cells = new List<DataGridViewCell>();
+
+            for (int i = 0; i < dataGridView1.Rows.Count; i++)
+            {
+                for (int j = 0; j < dataGridView1.ColumnCount; j++)
+                {
+                    DataGridViewCell cell = dataGridView1.Rows[i].Cells[j];
+                    if (cell.ReadOnly == true)
+                    {
+                        continue;
+                    }
+                    string[] Var_type = cell.Tag.ToString().Split(';');
+                    string text = Convert.ToString(cell.Value).Replace(',', '.');
+                    byte[] bytes = null;
+                    switch (Var_type[1])
+                    {
+                        case "int16":
+                            Int16 i16;
+                            if (Int16.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i16))
+                                bytes = BitConverter.GetBytes(i16);
+                            break;
+                        case "uint16":
+                            UInt16 u16;
+                            if (UInt16.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out u16))
+                                bytes = BitConverter.GetBytes(u16);
+                            break;
+                        case "float":
+                            Single f;
+                            if (Single.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out f))
+                                bytes = BitConverter.GetBytes(f);
+                            break;
+                        case "uint32":
+                            UInt32 u32;
+                            if (UInt32.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out u32))
+                                bytes = BitConverter.GetBytes(u32);
+                            break;
+                        default:
+                            // Other types are read by neither command, so they are not written.
+                            continue;
+                    }
+                    if (bytes == null)
+                    {
+                        bad_cells.Add(cell);
+                        continue;
+                    }
+                    List<byte> records = (bytes.Length == 2) ? List_INT : List_FLOAT;
+                    records.Add(Convert.ToByte(Var_type[0]));
+                    for (int k = bytes.Length - 1; k >= 0; k--)
+                    {
+                        records.Add(bytes[k]);
+                    }
+                    _VARIABLE varin;
+                    varin.Index = Convert.ToByte(Var_type[0]);
+                    varin.Type = Var_type[1];
+                    varin.Data = "";
+                    varin.data_view = 0;
+                    varin.Update = false;
+                    varLIST.Add(varin);
+                }
+            }
+
+            List<_VARIABLE> ansINT = new List<_VARIABLE>();
+            for (int r = 0; r < List_INT.Count; r += 27)
+            {
+                ansINT.AddRange(mains.f_cmd.Command_151_WRITE_INT_REGISTER(List_INT.GetRange(r, Math.Min(27, List_INT.Count - r)).ToArray(), true));
+            }
+
+            background.ReportProgress(3);
+
+            List<_VARIABLE> ansFLOAT = new List<_VARIABLE>();
+            for (int r = 0; r < List_FLOAT.Count; r += 25)
+            {
+                ansFLOAT.AddRange(mains.f_cmd.Command_152_WRITE_FLOAT_REGISTER(List_FLOAT.GetRange(r, Math.Min(25, List_FLOAT.Count - r)).ToArray(), true));
+            }
+
+            // The echo is hex text, converted by the cell's type as the read converts it. Only
+            // echoed registers are shown, so a failed request leaves its cells as typed.
+            List<_VARIABLE> temp_variable = new List<_VARIABLE>();
+            foreach (_VARIABLE var in varLIST)
+            {
+                bool isINT = (var.Type == "uint16") || (var.Type == "int16");
+                foreach (_VARIABLE a in (isINT ? ansINT : ansFLOAT))
+                {
+                    if (var.Index == a.Index)
+                    {
+                        _VARIABLE echo = var;
+                        if (var.Type == "uint16")
+                        {
+                            echo.Data = (Convert.ToUInt16(a.Data, 16)).ToString();
+                        }
+                        else if (var.Type == "int16")
+                        {
+                            echo.Data = (Convert.ToInt16(a.Data, 16)).ToString();
+                        }
+                        else if (var.Type == "float")
+                        {
+                            UInt32 u32 = (Convert.ToUInt32(a.Data, 16));
+                            byte[] bytes = BitConverter.GetBytes(u32);
+                            echo.Data = BitConverter.ToSingle(bytes, 0).ToString();
+                        }
+                        else
+                        {
+                            echo.Data = (Convert.ToUInt32(a.Data, 16)).ToString();
+                        }
+                        temp_variable.Add(echo);
+                        break;
+                    }
+                }
+            }
+            background.ReportProgress(7);
+            this.Invoke(new EventHandler(delegate (object e, EventArgs s)
+            {
+                UpdateVariable(temp_variable.ToArray());
+                foreach (DataGridViewCell cell in bad_cells)
+                {
+                    cell.Style.BackColor = Color.Orange;
+                }
+            }));
+        }
+
+        /// <summary>
         /// A new progress form is created on every read. A form that is still open is disposed
         /// first, so only one read runs through this panel's form at a time.
         /// </summary>
@@ -370,6 +505,31 @@ namespace HART_viewer
 		void ToolStripButton1Click(object sender, EventArgs e)
 		{
             ReadParameters();
+		}
+
+        /// <summary>
+        /// Starts the write on a new progress form, as ReadParameters starts the read. A form that
+        /// is still open is disposed first.
+        /// </summary>
+        private void WriteParameters()
+        {
+            if ((progressF != null) && (progressF.IsDisposed == false))
+            {
+                progressF.Dispose();
+            }
+            progressF = new Progress_form();
+            progressF.Show();
+            progressF.Set_new_Max(7);
+            progressF.CancelTimeout_set = false;
+            progressF.BackgroundFunction = Workflow_Write_DeviceVariable;
+            progressF.Start_Process();
+        }
+
+		void ToolStripButton2Click(object sender, EventArgs e)
+		{
+            // The tool strip takes no focus, so a cell still being edited is committed here.
+            dataGridView1.EndEdit();
+            WriteParameters();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -428,6 +588,7 @@ namespace HART_viewer
 			this.toolStripButton2.Name = "toolStripButton2";
 			this.toolStripButton2.Size = new Size(36, 36);
 			this.toolStripButton2.Text = "toolStripButton2";
+			this.toolStripButton2.Click += new EventHandler(this.ToolStripButton2Click);
 			// 
 			// dataGridView1
 			// 
