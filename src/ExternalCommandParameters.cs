@@ -18,6 +18,8 @@ namespace HART_viewer
         public byte[] ByteParameters = new byte[0];
         private string[] types;
         private Control[] fields;
+        private TableLayoutPanel tableLayoutPanel1;
+        private FlowLayoutPanel flowLayoutPanel1;
         private Button buttonOK;
         private Button buttonCancel;
 
@@ -38,8 +40,8 @@ namespace HART_viewer
                 types[i] = p[1];
                 Label label = new Label();
                 label.Text = p[0];
-                label.Location = new Point(12, 15 + i * 28);
-                label.Size = new Size(150, 13);
+                label.AutoSize = true;
+                label.Anchor = AnchorStyles.Left;
                 if (p.Length > 3)
                 {
                     // The list shows the enum names, each item's value follows its last '.'.
@@ -66,14 +68,13 @@ namespace HART_viewer
                     text.Text = p[2];
                     fields[i] = text;
                 }
-                fields[i].Location = new Point(168, 12 + i * 28);
-                fields[i].Size = new Size(120, 20);
-                this.Controls.Add(label);
-                this.Controls.Add(fields[i]);
+                fields[i].Width = 150;
+                tableLayoutPanel1.Controls.Add(label, 0, i);
+                tableLayoutPanel1.Controls.Add(fields[i], 1, i);
             }
-            buttonOK.Top = 20 + param.Length * 28;
-            buttonCancel.Top = buttonOK.Top;
-            this.ClientSize = new Size(300, buttonOK.Bottom + 12);
+            // The buttons take the row under the parameters.
+            tableLayoutPanel1.Controls.Add(flowLayoutPanel1, 0, param.Length);
+            tableLayoutPanel1.SetColumnSpan(flowLayoutPanel1, 2);
         }
 
         /// <summary>
@@ -167,16 +168,40 @@ namespace HART_viewer
 
         private void InitializeComponent()
         {
+            this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+            this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.buttonOK = new System.Windows.Forms.Button();
             this.buttonCancel = new System.Windows.Forms.Button();
+            this.tableLayoutPanel1.SuspendLayout();
+            this.flowLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
+            // 
+            // tableLayoutPanel1
+            // 
+            this.tableLayoutPanel1.AutoSize = true;
+            this.tableLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.Location = new System.Drawing.Point(12, 12);
+            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            this.tableLayoutPanel1.TabIndex = 0;
+            // 
+            // flowLayoutPanel1
+            // 
+            this.flowLayoutPanel1.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.flowLayoutPanel1.AutoSize = true;
+            this.flowLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.flowLayoutPanel1.Controls.Add(this.buttonCancel);
+            this.flowLayoutPanel1.Controls.Add(this.buttonOK);
+            this.flowLayoutPanel1.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
+            this.flowLayoutPanel1.Margin = new System.Windows.Forms.Padding(3, 9, 0, 0);
+            this.flowLayoutPanel1.Name = "flowLayoutPanel1";
+            this.flowLayoutPanel1.TabIndex = 1;
             // 
             // buttonOK
             // 
-            this.buttonOK.Location = new System.Drawing.Point(132, 48);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(75, 23);
-            this.buttonOK.TabIndex = 100;
+            this.buttonOK.TabIndex = 0;
             this.buttonOK.Text = "OK";
             this.buttonOK.UseVisualStyleBackColor = true;
             this.buttonOK.Click += new System.EventHandler(this.ButtonOKClick);
@@ -184,10 +209,9 @@ namespace HART_viewer
             // buttonCancel
             // 
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.buttonCancel.Location = new System.Drawing.Point(213, 48);
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.Size = new System.Drawing.Size(75, 23);
-            this.buttonCancel.TabIndex = 101;
+            this.buttonCancel.TabIndex = 1;
             this.buttonCancel.Text = "Отмена";
             this.buttonCancel.UseVisualStyleBackColor = true;
             // 
@@ -196,19 +220,24 @@ namespace HART_viewer
             this.AcceptButton = this.buttonOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.CancelButton = this.buttonCancel;
-            this.ClientSize = new System.Drawing.Size(300, 83);
-            this.Controls.Add(this.buttonOK);
-            this.Controls.Add(this.buttonCancel);
+            this.Controls.Add(this.tableLayoutPanel1);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "ExternalCommandParameters";
+            this.Padding = new System.Windows.Forms.Padding(0, 0, 12, 12);
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Параметры программы";
+            this.flowLayoutPanel1.ResumeLayout(false);
+            this.tableLayoutPanel1.ResumeLayout(false);
+            this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
