@@ -30,6 +30,7 @@ namespace HART_viewer
 
 
         private List<byte> InputBuf = new List<byte>();
+        private object rxLock = new object();
 
 
         System.Timers.Timer timer;
@@ -158,9 +159,7 @@ namespace HART_viewer
         {
             portName = PortName;
             serial.PortName = portName;
-            // The port always opens at 1200 baud with odd parity. The BaudeRate property is not
-            // applied here.
-            serial.BaudRate = 1200;
+            serial.BaudRate = baudeRate;
 
             serial.Parity = Parity.Odd;
             serial.StopBits = StopBits.One;
@@ -244,29 +243,32 @@ namespace HART_viewer
             // Each arriving chunk restarts the 500 ms inter-byte timer. The frame is treated as
             // complete only after the line has been quiet that long.
             int cnt = 0;
-            timer.Stop();
-            timer.Start();
-
-            // Stopping the start timer on the first byte means the 3500 ms limit covers only the
-            // wait for the reply to begin.
-            timer_Start_receive.Stop();
-            try
+            // The wait loop of ReadWait calls this too, so the lock keeps it and the event apart.
+            lock (rxLock)
             {
-                cnt = serial.BytesToRead;
-                byte[] buff_in = new byte[cnt];
-                serial.Read(buff_in, 0, cnt);
+                timer.Stop();
+                timer.Start();
 
-                for (int i = 0; i < buff_in.Length; i++)
+                // Stopping the start timer on the first byte means the 3500 ms limit covers only
+                // the wait for the reply to begin.
+                timer_Start_receive.Stop();
+                try
                 {
-                    InputBuf.Add(buff_in[i]);
+                    cnt = serial.BytesToRead;
+                    byte[] buff_in = new byte[cnt];
+                    serial.Read(buff_in, 0, cnt);
+
+                    for (int i = 0; i < buff_in.Length; i++)
+                    {
+                        InputBuf.Add(buff_in[i]);
+                    }
+                }
+                catch (TimeoutException)
+                {
+                    isTimeout = true;
+                    isBusy = false;
                 }
             }
-            catch (TimeoutException)
-            {
-                isTimeout = true;
-                isBusy = false;
-            }
-
         }
 
 
@@ -297,7 +299,7 @@ namespace HART_viewer
 
         /// <summary>
         /// Builds one master request, sends it and blocks until a reply or a timeout. The result
-        /// has isDone set only when a frame with a valid checksum was found.
+        /// has isDone set when a frame was found, and Check when its checksum was valid.
         /// </summary>
         public _INPUT_DATA ReadWait(byte CMD, byte[] Buff, bool Uniq_addr)
         {
@@ -392,8 +394,6 @@ namespace HART_viewer
                 }
                 OutString += " ]";
 
-                int busy = serial.BytesToRead;
-
                 if (this.isOpen)
                 {
 
@@ -427,7 +427,14 @@ namespace HART_viewer
                         serial.RtsEnable = false;
                     }
 
-                    while (isBusy) ;
+                    // The reply is also read here, for Mono never raises DataReceived. The wait
+                    // ends if the port is closed meanwhile.
+                    while (isBusy && serial.IsOpen)
+                    {
+                        if (serial.BytesToRead > 0)
+                            ReceiveData(serial, null);
+                        System.Threading.Thread.Sleep(1);
+                    }
                     ans = Analize_data2(InputBuf.ToArray());
                  }
 
@@ -592,7 +599,10 @@ namespace HART_viewer
                         LogWrite_data("Error\r\n\r\n");
                     }
 
-                    isDone = false;
+                    // A reply with a wrong checksum is reported with Check false and the HART
+                    // communication error 0x88 (checksum), so no caller reads its data.
+                    Decode.isDone = true;
+                    Decode.Status1 = 0x88;
                     return Decode;
 
                 }
@@ -701,7 +711,7 @@ namespace HART_viewer
                 outs[index] = (byte)((s1 & 63) << 2);
                 if ((i + 1) >= m.Length)
                 {
-                    s1 = 255;
+                    s1 = 32;
                 }
                 else
                 {
@@ -714,7 +724,7 @@ namespace HART_viewer
 
                 if ((i + 2) >= m.Length)
                 {
-                    s1 = 255;
+                    s1 = 32;
                 }
                 else
                 {
@@ -727,7 +737,7 @@ namespace HART_viewer
 
                 if ((i + 3) >= m.Length)
                 {
-                    s1 = 255;
+                    s1 = 32;
                 }
                 else
                 {
