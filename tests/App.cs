@@ -39,6 +39,12 @@ namespace HART_viewer.Tests
 			ManualResetEvent shown = new ManualResetEvent(false);
 			app.thread = new Thread(() => {
 				Application.ThreadException += (s, e) => app.Errors.Add(e.Exception);
+				// Mono's WindowsFormsSynchronizationContext posts through one static control made on the
+				// first UI thread; a later App's BackgroundWorker events would go to that dead thread and
+				// a Progress_form would never close. Each App's thread gets its own.
+				Control marshal = new Control();
+				marshal.CreateControl();
+				typeof(Control).Assembly.GetType("System.Windows.Forms.WindowsFormsSynchronizationContext").GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, marshal);
 				app.Main = new MainForm();
 				app.Main.Shown += (s, e) => shown.Set();
 				Application.Run(app.Main);
