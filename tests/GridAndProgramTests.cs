@@ -67,11 +67,13 @@ namespace HART_viewer.Tests
 				app.Post(() => program.PerformClick());
 				ExternalCommandParameters dialog = app.WaitForm<ExternalCommandParameters>();
 				Control value = app.Ui(() => App.Get<TableLayoutPanel>(dialog, "tableLayoutPanel1").GetControlFromPosition(1, 1));
-				app.Ui(() => {
+				DialogResult result = app.Ui(() => {
 					value.Text = "2,5x";
 					App.Get<Button>(dialog, "buttonOK").PerformClick();
+					return dialog.DialogResult;
 				});
-				Assert.True(app.Ui(() => dialog.Visible && value.BackColor == Color.Orange));
+				Assert.Equal(DialogResult.None, result);
+				Assert.Equal(Color.Orange, app.Ui(() => value.BackColor));
 				app.Ui(() => App.Get<Button>(dialog, "buttonCancel").PerformClick());
 				app.WaitFor(() => !dialog.Visible);
 				Assert.Empty(app.Device.LastProgram);
