@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using HartStub;
 using Xunit;
@@ -10,9 +11,20 @@ namespace HART_viewer.Tests
 	{
 		static Button ProgramButton(App app, string name)
 		{
+			// At the window's first size Graphic_form resizes itself without end; Mono's modal loop
+			// then never gets back from GetMessage to see the dialog's result.
+			app.Ui(() => app.Main.Size = new Size(1270, 880));
 			app.Ui(() => app.Main.OpenDeviceForm(0xB2B, 1));
 			ButtonFunctionForm panel = App.Get<ButtonFunctionForm>(app.Main, "f_button_form");
 			return app.Ui(() => App.Get<FlowLayoutPanel>(panel, "flowLayoutPanel1").Controls.OfType<Button>().First(b => b.Text == name));
+		}
+
+		/// <summary>Clicks the program button; the event is set once its handler (and dialog) returned.</summary>
+		static ManualResetEvent Click(App app, Button program)
+		{
+			ManualResetEvent done = new ManualResetEvent(false);
+			app.Post(() => { program.PerformClick(); done.Set(); });
+			return done;
 		}
 
 		[Fact]
@@ -46,7 +58,7 @@ namespace HART_viewer.Tests
 		{
 			using (App app = App.Start()) {
 				Button program = ProgramButton(app, "Установка");
-				app.Post(() => program.PerformClick());
+				ManualResetEvent done = Click(app, program);
 				ExternalCommandParameters dialog = app.WaitForm<ExternalCommandParameters>();
 				app.Ui(() => {
 					TableLayoutPanel rows = App.Get<TableLayoutPanel>(dialog, "tableLayoutPanel1");
@@ -54,7 +66,7 @@ namespace HART_viewer.Tests
 					rows.GetControlFromPosition(1, 1).Text = "2,5";
 					App.Get<Button>(dialog, "buttonOK").PerformClick();
 				});
-				app.WaitFor(() => app.Device.LastProgram.Length > 0);
+				app.WaitFor(() => done.WaitOne(0));
 				Assert.Equal(new byte[] { 2, 0, 0x40, 0x20, 0, 0 }, app.Device.LastProgram);
 			}
 		}
@@ -64,7 +76,7 @@ namespace HART_viewer.Tests
 		{
 			using (App app = App.Start()) {
 				Button program = ProgramButton(app, "Установка");
-				app.Post(() => program.PerformClick());
+				ManualResetEvent done = Click(app, program);
 				ExternalCommandParameters dialog = app.WaitForm<ExternalCommandParameters>();
 				Control value = app.Ui(() => App.Get<TableLayoutPanel>(dialog, "tableLayoutPanel1").GetControlFromPosition(1, 1));
 				DialogResult result = app.Ui(() => {
@@ -75,7 +87,7 @@ namespace HART_viewer.Tests
 				Assert.Equal(DialogResult.None, result);
 				Assert.Equal(Color.Orange, app.Ui(() => value.BackColor));
 				app.Ui(() => App.Get<Button>(dialog, "buttonCancel").PerformClick());
-				app.WaitFor(() => !dialog.Visible);
+				app.WaitFor(() => done.WaitOne(0));
 				Assert.Empty(app.Device.LastProgram);
 				Assert.NotEqual(162, app.Device.LastCommand);
 			}
