@@ -106,7 +106,7 @@ namespace HART_viewer
                 {
                     progressF = new Progress_form();
                     progressF.Show();
-                    progressF.Set_new_Max(5);
+                    progressF.Set_new_Max(7);
                     progressF.CancelTimeout_set = false;
                     progressF.BackgroundFunction = Workflow_Read_Generic_Data_Device;
                     progressF.Start_Process();
@@ -116,8 +116,6 @@ namespace HART_viewer
                     progressF.Dispose();
                     progressF = new Progress_form();
                     progressF.Show();
-                    // The replacement window gets a maximum of 7 while a fresh one gets 5, yet the
-                    // workflow reports up to 7 in every case.
                     progressF.Set_new_Max(7);
                     progressF.CancelTimeout_set = false;
                     progressF.BackgroundFunction = Workflow_Read_Generic_Data_Device;
@@ -129,7 +127,7 @@ namespace HART_viewer
             {
                 progressF = new Progress_form();
                 progressF.Show();
-                progressF.Set_new_Max(5);
+                progressF.Set_new_Max(7);
                 progressF.CancelTimeout_set = false;
                 progressF.BackgroundFunction = Workflow_Read_Generic_Data_Device;
                 progressF.Start_Process();
