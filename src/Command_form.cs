@@ -519,9 +519,7 @@ namespace HART_viewer
                 }
             }
            
-            // The request buffer is 23 bytes, but only bytes 0 to 20 are filled. Bytes 21 and 22
-            // stay 0.
-            byte[] Data = new byte[23];
+            byte[] Data = new byte[21];
             for (int i = 0; i < 6; i++)
             {
                 Data[i] = B_Tag[i];
