@@ -4,5 +4,6 @@ namespace HART_viewer {
 	public class DynamicVar_form : DockContent {
 		public DynamicVar_form(MainForm main) { }
 		public void Add_Row(string name, string index_type) { }
+		public void UpdateValues() { }
 	}
 }
