@@ -70,6 +70,7 @@ namespace HART_viewer
 		private TextBox textBoxLowerRange;
 		private Label labelDamping;
 		private TextBox textBoxDamping;
+		private GroupBox groupBox4;
 		private Label labelLimitUnits;
 		private TextBox textBoxLimitUnits;
 		private Label labelUpperLimit;
@@ -78,7 +79,7 @@ namespace HART_viewer
 		private TextBox textBoxLowerLimit;
 		private Label labelMinDamping;
 		private TextBox textBoxMinDamping;
-		private GroupBox groupBox4;
+		private GroupBox groupBox5;
 		private Label labelCurrent;
 		private TextBox textBoxCurrent;
 		private Label labelPercent;
@@ -430,6 +431,7 @@ namespace HART_viewer
 			this.textBoxLowerRange = new TextBox();
 			this.labelDamping = new Label();
 			this.textBoxDamping = new TextBox();
+			this.groupBox4 = new GroupBox();
 			this.labelLimitUnits = new Label();
 			this.textBoxLimitUnits = new TextBox();
 			this.labelUpperLimit = new Label();
@@ -438,7 +440,7 @@ namespace HART_viewer
 			this.textBoxLowerLimit = new TextBox();
 			this.labelMinDamping = new Label();
 			this.textBoxMinDamping = new TextBox();
-			this.groupBox4 = new GroupBox();
+			this.groupBox5 = new GroupBox();
 			this.labelCurrent = new Label();
 			this.textBoxCurrent = new TextBox();
 			this.labelPercent = new Label();
@@ -467,6 +469,7 @@ namespace HART_viewer
 			this.groupBox2.SuspendLayout();
 			this.groupBox3.SuspendLayout();
 			this.groupBox4.SuspendLayout();
+			this.groupBox5.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// buttonRead
@@ -530,7 +533,7 @@ namespace HART_viewer
 			this.groupBox1.Controls.Add(this.textBoxConfigCount);
 			this.groupBox1.Location = new Point(3, 62);
 			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new Size(320, 311);
+			this.groupBox1.Size = new Size(244, 311);
 			this.groupBox1.TabIndex = 27;
 			this.groupBox1.TabStop = false;
 			this.groupBox1.Text = "Прибор";
@@ -539,191 +542,191 @@ namespace HART_viewer
 			// 
 			this.labelTag.Location = new Point(6, 22);
 			this.labelTag.Name = "labelTag";
-			this.labelTag.Size = new Size(158, 15);
+			this.labelTag.Size = new Size(112, 15);
 			this.labelTag.TabIndex = 3;
 			this.labelTag.Text = "Тег";
 			// 
 			// textBoxTag
 			// 
-			this.textBoxTag.Location = new Point(166, 19);
+			this.textBoxTag.Location = new Point(118, 19);
 			this.textBoxTag.MaxLength = 8;
 			this.textBoxTag.Name = "textBoxTag";
-			this.textBoxTag.Size = new Size(146, 20);
+			this.textBoxTag.Size = new Size(120, 20);
 			this.textBoxTag.TabIndex = 4;
 			// 
 			// labelDescriptor
 			// 
 			this.labelDescriptor.Location = new Point(6, 46);
 			this.labelDescriptor.Name = "labelDescriptor";
-			this.labelDescriptor.Size = new Size(158, 15);
+			this.labelDescriptor.Size = new Size(112, 15);
 			this.labelDescriptor.TabIndex = 5;
 			this.labelDescriptor.Text = "Описание";
 			// 
 			// textBoxDescriptor
 			// 
-			this.textBoxDescriptor.Location = new Point(166, 43);
+			this.textBoxDescriptor.Location = new Point(118, 43);
 			this.textBoxDescriptor.MaxLength = 16;
 			this.textBoxDescriptor.Name = "textBoxDescriptor";
-			this.textBoxDescriptor.Size = new Size(146, 20);
+			this.textBoxDescriptor.Size = new Size(120, 20);
 			this.textBoxDescriptor.TabIndex = 6;
 			// 
 			// labelDate
 			// 
 			this.labelDate.Location = new Point(6, 70);
 			this.labelDate.Name = "labelDate";
-			this.labelDate.Size = new Size(158, 15);
+			this.labelDate.Size = new Size(112, 15);
 			this.labelDate.TabIndex = 7;
 			this.labelDate.Text = "Дата";
 			// 
 			// textBoxDate
 			// 
-			this.textBoxDate.Location = new Point(166, 67);
+			this.textBoxDate.Location = new Point(118, 67);
 			this.textBoxDate.MaxLength = 10;
 			this.textBoxDate.Name = "textBoxDate";
-			this.textBoxDate.Size = new Size(146, 20);
+			this.textBoxDate.Size = new Size(120, 20);
 			this.textBoxDate.TabIndex = 8;
 			// 
 			// labelMessage
 			// 
 			this.labelMessage.Location = new Point(6, 94);
 			this.labelMessage.Name = "labelMessage";
-			this.labelMessage.Size = new Size(158, 15);
+			this.labelMessage.Size = new Size(112, 15);
 			this.labelMessage.TabIndex = 9;
 			this.labelMessage.Text = "Сообщение";
 			// 
 			// textBoxMessage
 			// 
-			this.textBoxMessage.Location = new Point(166, 91);
+			this.textBoxMessage.Location = new Point(118, 91);
 			this.textBoxMessage.MaxLength = 32;
 			this.textBoxMessage.Name = "textBoxMessage";
-			this.textBoxMessage.Size = new Size(146, 20);
+			this.textBoxMessage.Size = new Size(120, 20);
 			this.textBoxMessage.TabIndex = 10;
 			// 
 			// labelLongTag
 			// 
 			this.labelLongTag.Location = new Point(6, 118);
 			this.labelLongTag.Name = "labelLongTag";
-			this.labelLongTag.Size = new Size(158, 15);
+			this.labelLongTag.Size = new Size(112, 15);
 			this.labelLongTag.TabIndex = 11;
 			this.labelLongTag.Text = "Длинный тег";
 			// 
 			// textBoxLongTag
 			// 
-			this.textBoxLongTag.Location = new Point(166, 115);
+			this.textBoxLongTag.Location = new Point(118, 115);
 			this.textBoxLongTag.MaxLength = 32;
 			this.textBoxLongTag.Name = "textBoxLongTag";
-			this.textBoxLongTag.Size = new Size(146, 20);
+			this.textBoxLongTag.Size = new Size(120, 20);
 			this.textBoxLongTag.TabIndex = 12;
 			// 
 			// labelManufacturer
 			// 
 			this.labelManufacturer.Location = new Point(6, 142);
 			this.labelManufacturer.Name = "labelManufacturer";
-			this.labelManufacturer.Size = new Size(158, 15);
+			this.labelManufacturer.Size = new Size(112, 15);
 			this.labelManufacturer.TabIndex = 13;
 			this.labelManufacturer.Text = "Код производителя";
 			// 
 			// textBoxManufacturer
 			// 
-			this.textBoxManufacturer.Location = new Point(166, 139);
+			this.textBoxManufacturer.Location = new Point(118, 139);
 			this.textBoxManufacturer.Name = "textBoxManufacturer";
 			this.textBoxManufacturer.ReadOnly = true;
-			this.textBoxManufacturer.Size = new Size(146, 20);
+			this.textBoxManufacturer.Size = new Size(120, 20);
 			this.textBoxManufacturer.TabIndex = 14;
 			// 
 			// labelDeviceType
 			// 
 			this.labelDeviceType.Location = new Point(6, 166);
 			this.labelDeviceType.Name = "labelDeviceType";
-			this.labelDeviceType.Size = new Size(158, 15);
+			this.labelDeviceType.Size = new Size(112, 15);
 			this.labelDeviceType.TabIndex = 15;
 			this.labelDeviceType.Text = "Тип прибора";
 			// 
 			// textBoxDeviceType
 			// 
-			this.textBoxDeviceType.Location = new Point(166, 163);
+			this.textBoxDeviceType.Location = new Point(118, 163);
 			this.textBoxDeviceType.Name = "textBoxDeviceType";
 			this.textBoxDeviceType.ReadOnly = true;
-			this.textBoxDeviceType.Size = new Size(146, 20);
+			this.textBoxDeviceType.Size = new Size(120, 20);
 			this.textBoxDeviceType.TabIndex = 16;
 			// 
 			// labelSerial
 			// 
 			this.labelSerial.Location = new Point(6, 190);
 			this.labelSerial.Name = "labelSerial";
-			this.labelSerial.Size = new Size(158, 15);
+			this.labelSerial.Size = new Size(112, 15);
 			this.labelSerial.TabIndex = 17;
 			this.labelSerial.Text = "Серийный номер";
 			// 
 			// textBoxSerial
 			// 
-			this.textBoxSerial.Location = new Point(166, 187);
+			this.textBoxSerial.Location = new Point(118, 187);
 			this.textBoxSerial.Name = "textBoxSerial";
 			this.textBoxSerial.ReadOnly = true;
-			this.textBoxSerial.Size = new Size(146, 20);
+			this.textBoxSerial.Size = new Size(120, 20);
 			this.textBoxSerial.TabIndex = 18;
 			// 
 			// labelAssembly
 			// 
 			this.labelAssembly.Location = new Point(6, 214);
 			this.labelAssembly.Name = "labelAssembly";
-			this.labelAssembly.Size = new Size(158, 15);
+			this.labelAssembly.Size = new Size(112, 15);
 			this.labelAssembly.TabIndex = 19;
 			this.labelAssembly.Text = "Сборочный номер";
 			// 
 			// textBoxAssembly
 			// 
-			this.textBoxAssembly.Location = new Point(166, 211);
+			this.textBoxAssembly.Location = new Point(118, 211);
 			this.textBoxAssembly.Name = "textBoxAssembly";
-			this.textBoxAssembly.Size = new Size(146, 20);
+			this.textBoxAssembly.Size = new Size(120, 20);
 			this.textBoxAssembly.TabIndex = 20;
 			// 
 			// labelHardware
 			// 
 			this.labelHardware.Location = new Point(6, 238);
 			this.labelHardware.Name = "labelHardware";
-			this.labelHardware.Size = new Size(158, 15);
+			this.labelHardware.Size = new Size(112, 15);
 			this.labelHardware.TabIndex = 21;
 			this.labelHardware.Text = "Версия аппаратуры";
 			// 
 			// textBoxHardware
 			// 
-			this.textBoxHardware.Location = new Point(166, 235);
+			this.textBoxHardware.Location = new Point(118, 235);
 			this.textBoxHardware.Name = "textBoxHardware";
 			this.textBoxHardware.ReadOnly = true;
-			this.textBoxHardware.Size = new Size(146, 20);
+			this.textBoxHardware.Size = new Size(120, 20);
 			this.textBoxHardware.TabIndex = 22;
 			// 
 			// labelSoftware
 			// 
 			this.labelSoftware.Location = new Point(6, 262);
 			this.labelSoftware.Name = "labelSoftware";
-			this.labelSoftware.Size = new Size(158, 15);
+			this.labelSoftware.Size = new Size(112, 15);
 			this.labelSoftware.TabIndex = 23;
 			this.labelSoftware.Text = "Версия ПО";
 			// 
 			// textBoxSoftware
 			// 
-			this.textBoxSoftware.Location = new Point(166, 259);
+			this.textBoxSoftware.Location = new Point(118, 259);
 			this.textBoxSoftware.Name = "textBoxSoftware";
 			this.textBoxSoftware.ReadOnly = true;
-			this.textBoxSoftware.Size = new Size(146, 20);
+			this.textBoxSoftware.Size = new Size(120, 20);
 			this.textBoxSoftware.TabIndex = 24;
 			// 
 			// labelConfigCount
 			// 
 			this.labelConfigCount.Location = new Point(6, 286);
 			this.labelConfigCount.Name = "labelConfigCount";
-			this.labelConfigCount.Size = new Size(158, 15);
+			this.labelConfigCount.Size = new Size(112, 15);
 			this.labelConfigCount.TabIndex = 25;
-			this.labelConfigCount.Text = "Изменений конфигурации";
+			this.labelConfigCount.Text = "Счётчик изменений";
 			// 
 			// textBoxConfigCount
 			// 
-			this.textBoxConfigCount.Location = new Point(166, 283);
+			this.textBoxConfigCount.Location = new Point(118, 283);
 			this.textBoxConfigCount.Name = "textBoxConfigCount";
 			this.textBoxConfigCount.ReadOnly = true;
-			this.textBoxConfigCount.Size = new Size(146, 20);
+			this.textBoxConfigCount.Size = new Size(120, 20);
 			this.textBoxConfigCount.TabIndex = 26;
 			// 
 			// groupBox2
@@ -737,7 +740,7 @@ namespace HART_viewer
 			this.groupBox2.Controls.Add(this.textBoxAlarm);
 			this.groupBox2.Location = new Point(3, 379);
 			this.groupBox2.Name = "groupBox2";
-			this.groupBox2.Size = new Size(320, 95);
+			this.groupBox2.Size = new Size(244, 95);
 			this.groupBox2.TabIndex = 34;
 			this.groupBox2.TabStop = false;
 			this.groupBox2.Text = "Токовый выход";
@@ -746,30 +749,30 @@ namespace HART_viewer
 			// 
 			this.labelPollingAddress.Location = new Point(6, 22);
 			this.labelPollingAddress.Name = "labelPollingAddress";
-			this.labelPollingAddress.Size = new Size(158, 15);
+			this.labelPollingAddress.Size = new Size(112, 15);
 			this.labelPollingAddress.TabIndex = 28;
 			this.labelPollingAddress.Text = "Адрес опроса";
 			// 
 			// textBoxPollingAddress
 			// 
-			this.textBoxPollingAddress.Location = new Point(166, 19);
+			this.textBoxPollingAddress.Location = new Point(118, 19);
 			this.textBoxPollingAddress.Name = "textBoxPollingAddress";
-			this.textBoxPollingAddress.Size = new Size(146, 20);
+			this.textBoxPollingAddress.Size = new Size(120, 20);
 			this.textBoxPollingAddress.TabIndex = 29;
 			// 
 			// labelLoopCurrent
 			// 
 			this.labelLoopCurrent.Location = new Point(6, 46);
 			this.labelLoopCurrent.Name = "labelLoopCurrent";
-			this.labelLoopCurrent.Size = new Size(158, 15);
+			this.labelLoopCurrent.Size = new Size(112, 15);
 			this.labelLoopCurrent.TabIndex = 30;
 			this.labelLoopCurrent.Text = "Ток петли";
 			// 
 			// checkBoxLoopCurrent
 			// 
-			this.checkBoxLoopCurrent.Location = new Point(166, 43);
+			this.checkBoxLoopCurrent.Location = new Point(118, 43);
 			this.checkBoxLoopCurrent.Name = "checkBoxLoopCurrent";
-			this.checkBoxLoopCurrent.Size = new Size(146, 20);
+			this.checkBoxLoopCurrent.Size = new Size(120, 20);
 			this.checkBoxLoopCurrent.TabIndex = 31;
 			this.checkBoxLoopCurrent.Text = "Включен";
 			this.checkBoxLoopCurrent.UseVisualStyleBackColor = true;
@@ -778,15 +781,15 @@ namespace HART_viewer
 			// 
 			this.labelAlarm.Location = new Point(6, 70);
 			this.labelAlarm.Name = "labelAlarm";
-			this.labelAlarm.Size = new Size(158, 15);
+			this.labelAlarm.Size = new Size(112, 15);
 			this.labelAlarm.TabIndex = 32;
 			this.labelAlarm.Text = "Код аварии";
 			// 
 			// textBoxAlarm
 			// 
-			this.textBoxAlarm.Location = new Point(166, 67);
+			this.textBoxAlarm.Location = new Point(118, 67);
 			this.textBoxAlarm.Name = "textBoxAlarm";
-			this.textBoxAlarm.Size = new Size(146, 20);
+			this.textBoxAlarm.Size = new Size(120, 20);
 			this.textBoxAlarm.TabIndex = 33;
 			// 
 			// groupBox3
@@ -800,18 +803,10 @@ namespace HART_viewer
 			this.groupBox3.Controls.Add(this.textBoxLowerRange);
 			this.groupBox3.Controls.Add(this.labelDamping);
 			this.groupBox3.Controls.Add(this.textBoxDamping);
-			this.groupBox3.Controls.Add(this.labelLimitUnits);
-			this.groupBox3.Controls.Add(this.textBoxLimitUnits);
-			this.groupBox3.Controls.Add(this.labelUpperLimit);
-			this.groupBox3.Controls.Add(this.textBoxUpperLimit);
-			this.groupBox3.Controls.Add(this.labelLowerLimit);
-			this.groupBox3.Controls.Add(this.textBoxLowerLimit);
-			this.groupBox3.Controls.Add(this.labelMinDamping);
-			this.groupBox3.Controls.Add(this.textBoxMinDamping);
 			this.groupBox3.Location = new Point(3, 480);
 			this.groupBox3.Name = "groupBox3";
-			this.groupBox3.Size = new Size(320, 215);
-			this.groupBox3.TabIndex = 51;
+			this.groupBox3.Size = new Size(244, 119);
+			this.groupBox3.TabIndex = 43;
 			this.groupBox3.TabStop = false;
 			this.groupBox3.Text = "Диапазон PV";
 			// 
@@ -819,346 +814,364 @@ namespace HART_viewer
 			// 
 			this.labelUnits.Location = new Point(6, 22);
 			this.labelUnits.Name = "labelUnits";
-			this.labelUnits.Size = new Size(158, 15);
+			this.labelUnits.Size = new Size(112, 15);
 			this.labelUnits.TabIndex = 35;
-			this.labelUnits.Text = "Код единиц PV";
+			this.labelUnits.Text = "Код единиц";
 			// 
 			// textBoxUnits
 			// 
-			this.textBoxUnits.Location = new Point(166, 19);
+			this.textBoxUnits.Location = new Point(118, 19);
 			this.textBoxUnits.Name = "textBoxUnits";
-			this.textBoxUnits.Size = new Size(146, 20);
+			this.textBoxUnits.Size = new Size(120, 20);
 			this.textBoxUnits.TabIndex = 36;
 			// 
 			// labelUpperRange
 			// 
 			this.labelUpperRange.Location = new Point(6, 46);
 			this.labelUpperRange.Name = "labelUpperRange";
-			this.labelUpperRange.Size = new Size(158, 15);
+			this.labelUpperRange.Size = new Size(112, 15);
 			this.labelUpperRange.TabIndex = 37;
-			this.labelUpperRange.Text = "Верхний предел диапазона";
+			this.labelUpperRange.Text = "Верхний предел";
 			// 
 			// textBoxUpperRange
 			// 
-			this.textBoxUpperRange.Location = new Point(166, 43);
+			this.textBoxUpperRange.Location = new Point(118, 43);
 			this.textBoxUpperRange.Name = "textBoxUpperRange";
-			this.textBoxUpperRange.Size = new Size(146, 20);
+			this.textBoxUpperRange.Size = new Size(120, 20);
 			this.textBoxUpperRange.TabIndex = 38;
 			// 
 			// labelLowerRange
 			// 
 			this.labelLowerRange.Location = new Point(6, 70);
 			this.labelLowerRange.Name = "labelLowerRange";
-			this.labelLowerRange.Size = new Size(158, 15);
+			this.labelLowerRange.Size = new Size(112, 15);
 			this.labelLowerRange.TabIndex = 39;
-			this.labelLowerRange.Text = "Нижний предел диапазона";
+			this.labelLowerRange.Text = "Нижний предел";
 			// 
 			// textBoxLowerRange
 			// 
-			this.textBoxLowerRange.Location = new Point(166, 67);
+			this.textBoxLowerRange.Location = new Point(118, 67);
 			this.textBoxLowerRange.Name = "textBoxLowerRange";
-			this.textBoxLowerRange.Size = new Size(146, 20);
+			this.textBoxLowerRange.Size = new Size(120, 20);
 			this.textBoxLowerRange.TabIndex = 40;
 			// 
 			// labelDamping
 			// 
 			this.labelDamping.Location = new Point(6, 94);
 			this.labelDamping.Name = "labelDamping";
-			this.labelDamping.Size = new Size(158, 15);
+			this.labelDamping.Size = new Size(112, 15);
 			this.labelDamping.TabIndex = 41;
 			this.labelDamping.Text = "Демпфирование, с";
 			// 
 			// textBoxDamping
 			// 
-			this.textBoxDamping.Location = new Point(166, 91);
+			this.textBoxDamping.Location = new Point(118, 91);
 			this.textBoxDamping.Name = "textBoxDamping";
-			this.textBoxDamping.Size = new Size(146, 20);
+			this.textBoxDamping.Size = new Size(120, 20);
 			this.textBoxDamping.TabIndex = 42;
-			// 
-			// labelLimitUnits
-			// 
-			this.labelLimitUnits.Location = new Point(6, 118);
-			this.labelLimitUnits.Name = "labelLimitUnits";
-			this.labelLimitUnits.Size = new Size(158, 15);
-			this.labelLimitUnits.TabIndex = 43;
-			this.labelLimitUnits.Text = "Код единиц пределов";
-			// 
-			// textBoxLimitUnits
-			// 
-			this.textBoxLimitUnits.Location = new Point(166, 115);
-			this.textBoxLimitUnits.Name = "textBoxLimitUnits";
-			this.textBoxLimitUnits.ReadOnly = true;
-			this.textBoxLimitUnits.Size = new Size(146, 20);
-			this.textBoxLimitUnits.TabIndex = 44;
-			// 
-			// labelUpperLimit
-			// 
-			this.labelUpperLimit.Location = new Point(6, 142);
-			this.labelUpperLimit.Name = "labelUpperLimit";
-			this.labelUpperLimit.Size = new Size(158, 15);
-			this.labelUpperLimit.TabIndex = 45;
-			this.labelUpperLimit.Text = "Верхний предел датчика";
-			// 
-			// textBoxUpperLimit
-			// 
-			this.textBoxUpperLimit.Location = new Point(166, 139);
-			this.textBoxUpperLimit.Name = "textBoxUpperLimit";
-			this.textBoxUpperLimit.ReadOnly = true;
-			this.textBoxUpperLimit.Size = new Size(146, 20);
-			this.textBoxUpperLimit.TabIndex = 46;
-			// 
-			// labelLowerLimit
-			// 
-			this.labelLowerLimit.Location = new Point(6, 166);
-			this.labelLowerLimit.Name = "labelLowerLimit";
-			this.labelLowerLimit.Size = new Size(158, 15);
-			this.labelLowerLimit.TabIndex = 47;
-			this.labelLowerLimit.Text = "Нижний предел датчика";
-			// 
-			// textBoxLowerLimit
-			// 
-			this.textBoxLowerLimit.Location = new Point(166, 163);
-			this.textBoxLowerLimit.Name = "textBoxLowerLimit";
-			this.textBoxLowerLimit.ReadOnly = true;
-			this.textBoxLowerLimit.Size = new Size(146, 20);
-			this.textBoxLowerLimit.TabIndex = 48;
-			// 
-			// labelMinDamping
-			// 
-			this.labelMinDamping.Location = new Point(6, 190);
-			this.labelMinDamping.Name = "labelMinDamping";
-			this.labelMinDamping.Size = new Size(158, 15);
-			this.labelMinDamping.TabIndex = 49;
-			this.labelMinDamping.Text = "Мин. демпфирование, с";
-			// 
-			// textBoxMinDamping
-			// 
-			this.textBoxMinDamping.Location = new Point(166, 187);
-			this.textBoxMinDamping.Name = "textBoxMinDamping";
-			this.textBoxMinDamping.ReadOnly = true;
-			this.textBoxMinDamping.Size = new Size(146, 20);
-			this.textBoxMinDamping.TabIndex = 50;
 			// 
 			// groupBox4
 			// 
 			this.groupBox4.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-			this.groupBox4.Controls.Add(this.labelCurrent);
-			this.groupBox4.Controls.Add(this.textBoxCurrent);
-			this.groupBox4.Controls.Add(this.labelPercent);
-			this.groupBox4.Controls.Add(this.textBoxPercent);
-			this.groupBox4.Controls.Add(this.labelAssign);
-			this.groupBox4.Controls.Add(this.labelValue);
-			this.groupBox4.Controls.Add(this.labelUnit);
-			this.groupBox4.Controls.Add(this.labelPV);
-			this.groupBox4.Controls.Add(this.comboBoxPV);
-			this.groupBox4.Controls.Add(this.textBoxPV);
-			this.groupBox4.Controls.Add(this.textBoxPVUnit);
-			this.groupBox4.Controls.Add(this.labelSV);
-			this.groupBox4.Controls.Add(this.comboBoxSV);
-			this.groupBox4.Controls.Add(this.textBoxSV);
-			this.groupBox4.Controls.Add(this.textBoxSVUnit);
-			this.groupBox4.Controls.Add(this.labelTV);
-			this.groupBox4.Controls.Add(this.comboBoxTV);
-			this.groupBox4.Controls.Add(this.textBoxTV);
-			this.groupBox4.Controls.Add(this.textBoxTVUnit);
-			this.groupBox4.Controls.Add(this.labelQV);
-			this.groupBox4.Controls.Add(this.comboBoxQV);
-			this.groupBox4.Controls.Add(this.textBoxQV);
-			this.groupBox4.Controls.Add(this.textBoxQVUnit);
-			this.groupBox4.Location = new Point(3, 701);
+			this.groupBox4.Controls.Add(this.labelLimitUnits);
+			this.groupBox4.Controls.Add(this.textBoxLimitUnits);
+			this.groupBox4.Controls.Add(this.labelUpperLimit);
+			this.groupBox4.Controls.Add(this.textBoxUpperLimit);
+			this.groupBox4.Controls.Add(this.labelLowerLimit);
+			this.groupBox4.Controls.Add(this.textBoxLowerLimit);
+			this.groupBox4.Controls.Add(this.labelMinDamping);
+			this.groupBox4.Controls.Add(this.textBoxMinDamping);
+			this.groupBox4.Location = new Point(3, 605);
 			this.groupBox4.Name = "groupBox4";
-			this.groupBox4.Size = new Size(320, 191);
-			this.groupBox4.TabIndex = 75;
+			this.groupBox4.Size = new Size(244, 119);
+			this.groupBox4.TabIndex = 52;
 			this.groupBox4.TabStop = false;
-			this.groupBox4.Text = "Динамические переменные";
+			this.groupBox4.Text = "Датчик";
+			// 
+			// labelLimitUnits
+			// 
+			this.labelLimitUnits.Location = new Point(6, 22);
+			this.labelLimitUnits.Name = "labelLimitUnits";
+			this.labelLimitUnits.Size = new Size(112, 15);
+			this.labelLimitUnits.TabIndex = 44;
+			this.labelLimitUnits.Text = "Код единиц";
+			// 
+			// textBoxLimitUnits
+			// 
+			this.textBoxLimitUnits.Location = new Point(118, 19);
+			this.textBoxLimitUnits.Name = "textBoxLimitUnits";
+			this.textBoxLimitUnits.ReadOnly = true;
+			this.textBoxLimitUnits.Size = new Size(120, 20);
+			this.textBoxLimitUnits.TabIndex = 45;
+			// 
+			// labelUpperLimit
+			// 
+			this.labelUpperLimit.Location = new Point(6, 46);
+			this.labelUpperLimit.Name = "labelUpperLimit";
+			this.labelUpperLimit.Size = new Size(112, 15);
+			this.labelUpperLimit.TabIndex = 46;
+			this.labelUpperLimit.Text = "Верхний предел";
+			// 
+			// textBoxUpperLimit
+			// 
+			this.textBoxUpperLimit.Location = new Point(118, 43);
+			this.textBoxUpperLimit.Name = "textBoxUpperLimit";
+			this.textBoxUpperLimit.ReadOnly = true;
+			this.textBoxUpperLimit.Size = new Size(120, 20);
+			this.textBoxUpperLimit.TabIndex = 47;
+			// 
+			// labelLowerLimit
+			// 
+			this.labelLowerLimit.Location = new Point(6, 70);
+			this.labelLowerLimit.Name = "labelLowerLimit";
+			this.labelLowerLimit.Size = new Size(112, 15);
+			this.labelLowerLimit.TabIndex = 48;
+			this.labelLowerLimit.Text = "Нижний предел";
+			// 
+			// textBoxLowerLimit
+			// 
+			this.textBoxLowerLimit.Location = new Point(118, 67);
+			this.textBoxLowerLimit.Name = "textBoxLowerLimit";
+			this.textBoxLowerLimit.ReadOnly = true;
+			this.textBoxLowerLimit.Size = new Size(120, 20);
+			this.textBoxLowerLimit.TabIndex = 49;
+			// 
+			// labelMinDamping
+			// 
+			this.labelMinDamping.Location = new Point(6, 94);
+			this.labelMinDamping.Name = "labelMinDamping";
+			this.labelMinDamping.Size = new Size(112, 15);
+			this.labelMinDamping.TabIndex = 50;
+			this.labelMinDamping.Text = "Мин. демпф., с";
+			// 
+			// textBoxMinDamping
+			// 
+			this.textBoxMinDamping.Location = new Point(118, 91);
+			this.textBoxMinDamping.Name = "textBoxMinDamping";
+			this.textBoxMinDamping.ReadOnly = true;
+			this.textBoxMinDamping.Size = new Size(120, 20);
+			this.textBoxMinDamping.TabIndex = 51;
+			// 
+			// groupBox5
+			// 
+			this.groupBox5.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+			this.groupBox5.Controls.Add(this.labelCurrent);
+			this.groupBox5.Controls.Add(this.textBoxCurrent);
+			this.groupBox5.Controls.Add(this.labelPercent);
+			this.groupBox5.Controls.Add(this.textBoxPercent);
+			this.groupBox5.Controls.Add(this.labelAssign);
+			this.groupBox5.Controls.Add(this.labelValue);
+			this.groupBox5.Controls.Add(this.labelUnit);
+			this.groupBox5.Controls.Add(this.labelPV);
+			this.groupBox5.Controls.Add(this.comboBoxPV);
+			this.groupBox5.Controls.Add(this.textBoxPV);
+			this.groupBox5.Controls.Add(this.textBoxPVUnit);
+			this.groupBox5.Controls.Add(this.labelSV);
+			this.groupBox5.Controls.Add(this.comboBoxSV);
+			this.groupBox5.Controls.Add(this.textBoxSV);
+			this.groupBox5.Controls.Add(this.textBoxSVUnit);
+			this.groupBox5.Controls.Add(this.labelTV);
+			this.groupBox5.Controls.Add(this.comboBoxTV);
+			this.groupBox5.Controls.Add(this.textBoxTV);
+			this.groupBox5.Controls.Add(this.textBoxTVUnit);
+			this.groupBox5.Controls.Add(this.labelQV);
+			this.groupBox5.Controls.Add(this.comboBoxQV);
+			this.groupBox5.Controls.Add(this.textBoxQV);
+			this.groupBox5.Controls.Add(this.textBoxQVUnit);
+			this.groupBox5.Location = new Point(3, 730);
+			this.groupBox5.Name = "groupBox5";
+			this.groupBox5.Size = new Size(244, 191);
+			this.groupBox5.TabIndex = 76;
+			this.groupBox5.TabStop = false;
+			this.groupBox5.Text = "Динамические переменные";
 			// 
 			// labelCurrent
 			// 
 			this.labelCurrent.Location = new Point(6, 22);
 			this.labelCurrent.Name = "labelCurrent";
-			this.labelCurrent.Size = new Size(158, 15);
-			this.labelCurrent.TabIndex = 52;
+			this.labelCurrent.Size = new Size(112, 15);
+			this.labelCurrent.TabIndex = 53;
 			this.labelCurrent.Text = "Ток, мА";
 			// 
 			// textBoxCurrent
 			// 
-			this.textBoxCurrent.Location = new Point(166, 19);
+			this.textBoxCurrent.Location = new Point(118, 19);
 			this.textBoxCurrent.Name = "textBoxCurrent";
 			this.textBoxCurrent.ReadOnly = true;
-			this.textBoxCurrent.Size = new Size(146, 20);
-			this.textBoxCurrent.TabIndex = 53;
+			this.textBoxCurrent.Size = new Size(120, 20);
+			this.textBoxCurrent.TabIndex = 54;
 			// 
 			// labelPercent
 			// 
 			this.labelPercent.Location = new Point(6, 46);
 			this.labelPercent.Name = "labelPercent";
-			this.labelPercent.Size = new Size(158, 15);
-			this.labelPercent.TabIndex = 54;
+			this.labelPercent.Size = new Size(112, 15);
+			this.labelPercent.TabIndex = 55;
 			this.labelPercent.Text = "Процент диапазона";
 			// 
 			// textBoxPercent
 			// 
-			this.textBoxPercent.Location = new Point(166, 43);
+			this.textBoxPercent.Location = new Point(118, 43);
 			this.textBoxPercent.Name = "textBoxPercent";
 			this.textBoxPercent.ReadOnly = true;
-			this.textBoxPercent.Size = new Size(146, 20);
-			this.textBoxPercent.TabIndex = 55;
+			this.textBoxPercent.Size = new Size(120, 20);
+			this.textBoxPercent.TabIndex = 56;
 			// 
 			// labelAssign
 			// 
-			this.labelAssign.Location = new Point(40, 70);
+			this.labelAssign.Location = new Point(32, 70);
 			this.labelAssign.Name = "labelAssign";
-			this.labelAssign.Size = new Size(120, 15);
-			this.labelAssign.TabIndex = 56;
+			this.labelAssign.Size = new Size(96, 15);
+			this.labelAssign.TabIndex = 57;
 			this.labelAssign.Text = "Назначение";
 			// 
 			// labelValue
 			// 
-			this.labelValue.Location = new Point(166, 70);
+			this.labelValue.Location = new Point(132, 70);
 			this.labelValue.Name = "labelValue";
-			this.labelValue.Size = new Size(90, 15);
-			this.labelValue.TabIndex = 57;
+			this.labelValue.Size = new Size(68, 15);
+			this.labelValue.TabIndex = 58;
 			this.labelValue.Text = "Значение";
 			// 
 			// labelUnit
 			// 
-			this.labelUnit.Location = new Point(260, 70);
+			this.labelUnit.Location = new Point(204, 70);
 			this.labelUnit.Name = "labelUnit";
-			this.labelUnit.Size = new Size(52, 15);
-			this.labelUnit.TabIndex = 58;
+			this.labelUnit.Size = new Size(34, 15);
+			this.labelUnit.TabIndex = 59;
 			this.labelUnit.Text = "Ед.";
 			// 
 			// labelPV
 			// 
 			this.labelPV.Location = new Point(6, 94);
 			this.labelPV.Name = "labelPV";
-			this.labelPV.Size = new Size(32, 15);
-			this.labelPV.TabIndex = 59;
+			this.labelPV.Size = new Size(26, 15);
+			this.labelPV.TabIndex = 60;
 			this.labelPV.Text = "PV";
 			// 
 			// comboBoxPV
 			// 
 			this.comboBoxPV.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboBoxPV.Location = new Point(40, 91);
+			this.comboBoxPV.Location = new Point(32, 91);
 			this.comboBoxPV.Name = "comboBoxPV";
-			this.comboBoxPV.Size = new Size(120, 21);
-			this.comboBoxPV.TabIndex = 60;
+			this.comboBoxPV.Size = new Size(96, 21);
+			this.comboBoxPV.TabIndex = 61;
 			this.comboBoxPV.SelectionChangeCommitted += new EventHandler(this.ComboBoxVarSelectionChangeCommitted);
 			// 
 			// textBoxPV
 			// 
-			this.textBoxPV.Location = new Point(166, 91);
+			this.textBoxPV.Location = new Point(132, 91);
 			this.textBoxPV.Name = "textBoxPV";
 			this.textBoxPV.ReadOnly = true;
-			this.textBoxPV.Size = new Size(90, 20);
-			this.textBoxPV.TabIndex = 61;
+			this.textBoxPV.Size = new Size(68, 20);
+			this.textBoxPV.TabIndex = 62;
 			// 
 			// textBoxPVUnit
 			// 
-			this.textBoxPVUnit.Location = new Point(260, 91);
+			this.textBoxPVUnit.Location = new Point(204, 91);
 			this.textBoxPVUnit.Name = "textBoxPVUnit";
 			this.textBoxPVUnit.ReadOnly = true;
-			this.textBoxPVUnit.Size = new Size(52, 20);
-			this.textBoxPVUnit.TabIndex = 62;
+			this.textBoxPVUnit.Size = new Size(34, 20);
+			this.textBoxPVUnit.TabIndex = 63;
 			// 
 			// labelSV
 			// 
 			this.labelSV.Location = new Point(6, 118);
 			this.labelSV.Name = "labelSV";
-			this.labelSV.Size = new Size(32, 15);
-			this.labelSV.TabIndex = 63;
+			this.labelSV.Size = new Size(26, 15);
+			this.labelSV.TabIndex = 64;
 			this.labelSV.Text = "SV";
 			// 
 			// comboBoxSV
 			// 
 			this.comboBoxSV.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboBoxSV.Location = new Point(40, 115);
+			this.comboBoxSV.Location = new Point(32, 115);
 			this.comboBoxSV.Name = "comboBoxSV";
-			this.comboBoxSV.Size = new Size(120, 21);
-			this.comboBoxSV.TabIndex = 64;
+			this.comboBoxSV.Size = new Size(96, 21);
+			this.comboBoxSV.TabIndex = 65;
 			this.comboBoxSV.SelectionChangeCommitted += new EventHandler(this.ComboBoxVarSelectionChangeCommitted);
 			// 
 			// textBoxSV
 			// 
-			this.textBoxSV.Location = new Point(166, 115);
+			this.textBoxSV.Location = new Point(132, 115);
 			this.textBoxSV.Name = "textBoxSV";
 			this.textBoxSV.ReadOnly = true;
-			this.textBoxSV.Size = new Size(90, 20);
-			this.textBoxSV.TabIndex = 65;
+			this.textBoxSV.Size = new Size(68, 20);
+			this.textBoxSV.TabIndex = 66;
 			// 
 			// textBoxSVUnit
 			// 
-			this.textBoxSVUnit.Location = new Point(260, 115);
+			this.textBoxSVUnit.Location = new Point(204, 115);
 			this.textBoxSVUnit.Name = "textBoxSVUnit";
 			this.textBoxSVUnit.ReadOnly = true;
-			this.textBoxSVUnit.Size = new Size(52, 20);
-			this.textBoxSVUnit.TabIndex = 66;
+			this.textBoxSVUnit.Size = new Size(34, 20);
+			this.textBoxSVUnit.TabIndex = 67;
 			// 
 			// labelTV
 			// 
 			this.labelTV.Location = new Point(6, 142);
 			this.labelTV.Name = "labelTV";
-			this.labelTV.Size = new Size(32, 15);
-			this.labelTV.TabIndex = 67;
+			this.labelTV.Size = new Size(26, 15);
+			this.labelTV.TabIndex = 68;
 			this.labelTV.Text = "TV";
 			// 
 			// comboBoxTV
 			// 
 			this.comboBoxTV.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboBoxTV.Location = new Point(40, 139);
+			this.comboBoxTV.Location = new Point(32, 139);
 			this.comboBoxTV.Name = "comboBoxTV";
-			this.comboBoxTV.Size = new Size(120, 21);
-			this.comboBoxTV.TabIndex = 68;
+			this.comboBoxTV.Size = new Size(96, 21);
+			this.comboBoxTV.TabIndex = 69;
 			this.comboBoxTV.SelectionChangeCommitted += new EventHandler(this.ComboBoxVarSelectionChangeCommitted);
 			// 
 			// textBoxTV
 			// 
-			this.textBoxTV.Location = new Point(166, 139);
+			this.textBoxTV.Location = new Point(132, 139);
 			this.textBoxTV.Name = "textBoxTV";
 			this.textBoxTV.ReadOnly = true;
-			this.textBoxTV.Size = new Size(90, 20);
-			this.textBoxTV.TabIndex = 69;
+			this.textBoxTV.Size = new Size(68, 20);
+			this.textBoxTV.TabIndex = 70;
 			// 
 			// textBoxTVUnit
 			// 
-			this.textBoxTVUnit.Location = new Point(260, 139);
+			this.textBoxTVUnit.Location = new Point(204, 139);
 			this.textBoxTVUnit.Name = "textBoxTVUnit";
 			this.textBoxTVUnit.ReadOnly = true;
-			this.textBoxTVUnit.Size = new Size(52, 20);
-			this.textBoxTVUnit.TabIndex = 70;
+			this.textBoxTVUnit.Size = new Size(34, 20);
+			this.textBoxTVUnit.TabIndex = 71;
 			// 
 			// labelQV
 			// 
 			this.labelQV.Location = new Point(6, 166);
 			this.labelQV.Name = "labelQV";
-			this.labelQV.Size = new Size(32, 15);
-			this.labelQV.TabIndex = 71;
+			this.labelQV.Size = new Size(26, 15);
+			this.labelQV.TabIndex = 72;
 			this.labelQV.Text = "QV";
 			// 
 			// comboBoxQV
 			// 
 			this.comboBoxQV.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboBoxQV.Location = new Point(40, 163);
+			this.comboBoxQV.Location = new Point(32, 163);
 			this.comboBoxQV.Name = "comboBoxQV";
-			this.comboBoxQV.Size = new Size(120, 21);
-			this.comboBoxQV.TabIndex = 72;
+			this.comboBoxQV.Size = new Size(96, 21);
+			this.comboBoxQV.TabIndex = 73;
 			this.comboBoxQV.SelectionChangeCommitted += new EventHandler(this.ComboBoxVarSelectionChangeCommitted);
 			// 
 			// textBoxQV
 			// 
-			this.textBoxQV.Location = new Point(166, 163);
+			this.textBoxQV.Location = new Point(132, 163);
 			this.textBoxQV.Name = "textBoxQV";
 			this.textBoxQV.ReadOnly = true;
-			this.textBoxQV.Size = new Size(90, 20);
-			this.textBoxQV.TabIndex = 73;
+			this.textBoxQV.Size = new Size(68, 20);
+			this.textBoxQV.TabIndex = 74;
 			// 
 			// textBoxQVUnit
 			// 
-			this.textBoxQVUnit.Location = new Point(260, 163);
+			this.textBoxQVUnit.Location = new Point(204, 163);
 			this.textBoxQVUnit.Name = "textBoxQVUnit";
 			this.textBoxQVUnit.ReadOnly = true;
-			this.textBoxQVUnit.Size = new Size(52, 20);
-			this.textBoxQVUnit.TabIndex = 74;
+			this.textBoxQVUnit.Size = new Size(34, 20);
+			this.textBoxQVUnit.TabIndex = 75;
 			// 
 			// timerPoolDistance
 			// 
@@ -1170,7 +1183,7 @@ namespace HART_viewer
 			this.AutoScaleDimensions = new SizeF(6F, 13F);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.AutoScroll = true;
-			this.ClientSize = new Size(328, 898);
+			this.ClientSize = new Size(252, 927);
 			this.Controls.Add(this.buttonRead);
 			this.Controls.Add(this.buttonWrite);
 			this.Controls.Add(this.checkBox1);
@@ -1178,6 +1191,7 @@ namespace HART_viewer
 			this.Controls.Add(this.groupBox2);
 			this.Controls.Add(this.groupBox3);
 			this.Controls.Add(this.groupBox4);
+			this.Controls.Add(this.groupBox5);
 			this.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
 			this.Name = "Device_base_cmd";
 			this.Text = "Base_HART";
@@ -1189,6 +1203,8 @@ namespace HART_viewer
 			this.groupBox3.PerformLayout();
 			this.groupBox4.ResumeLayout(false);
 			this.groupBox4.PerformLayout();
+			this.groupBox5.ResumeLayout(false);
+			this.groupBox5.PerformLayout();
 			this.ResumeLayout(false);
 		}
 	}
