@@ -10,20 +10,19 @@ using WeifenLuo.WinFormsUI.Docking;
 namespace HART_viewer
 {
 	/// <summary>
-	/// Базовая панель HART: чтение прибора, показ и запись его настроек (generic_device_params),
-	/// назначение динамических переменных и динамический опрос. Каждое редактируемое поле хранит в
-	/// Tag текст, показанный последним UpdateData; группа записывается, только если её текст
-	/// изменён.
+	/// Base HART panel: reads the device, shows and writes generic_device_params, assigns the
+	/// dynamic variables and runs the dynamic polling. Each editable box keeps in its Tag the text
+	/// the last UpdateData showed, so a group is written only when its text was changed.
 	/// </summary>
 	public class Device_base_cmd : DockContent
 	{
 		MainForm main;
 		Progress_form progressF;
-		// Индексы переменных прибора (Hart_vars) в порядке пунктов списков PV, SV, TV, QV.
+		// Device variable indices (Hart_vars), in the item order of the PV, SV, TV and QV lists.
 		List<int> var_index = new List<int>();
-		// Команды записи изменённых групп, выполняемые в фоне окна прогресса.
+		// Write commands of the changed groups, run by the progress window's worker.
 		List<MethodInvoker> write_cmds = new List<MethodInvoker>();
-		// Опрос по таймеру идёт в фоне; следующий тик пропускается, пока не кончился предыдущий.
+		// A polling tick runs in the background; the next tick is skipped until it has finished.
 		volatile bool pool_busy = false;
 
 		private Button buttonRead;
@@ -118,7 +117,7 @@ namespace HART_viewer
 		}
 
 		/// <summary>
-		/// Показывает generic_device_params; вызывается по окончании чтения и записи.
+		/// Shows generic_device_params; called when a read or a write has finished.
 		/// </summary>
 		public void UpdateData()
 		{
@@ -156,7 +155,7 @@ namespace HART_viewer
 		}
 
 		/// <summary>
-		/// Ток, процент диапазона и значения PV..QV с кодами единиц (команда 3 при опросе).
+		/// Loop current, percent of range and PV..QV with their unit codes (command 3 when polling).
 		/// </summary>
 		void UpdateDynamicValues()
 		{
@@ -195,12 +194,12 @@ namespace HART_viewer
 		}
 
 		/// <summary>
-		/// Изменённые группы переносятся в generic_device_params и записываются каждая своей
-		/// командой; затем показывается то, что вернул прибор.
+		/// Changed groups go into generic_device_params and are each written by their own command;
+		/// what the device echoed is shown afterwards.
 		/// </summary>
 		void ButtonWriteClick(object sender, EventArgs e)
 		{
-			// Значения разбираются в копию, чтобы при ошибке ввода ничего не было изменено.
+			// Values are parsed into a copy, so a bad entry changes nothing.
 			_GENERIC_DEVICE_DATA p = main.deviceData.generic_device_params;
 			write_cmds.Clear();
 			try
@@ -259,7 +258,7 @@ namespace HART_viewer
 			if (write_cmds.Count == 0)
 				return;
 			main.deviceData.generic_device_params = p;
-			// Кнопка снова доступна после UpdateData по окончании записи.
+			// UpdateData enables the button again when the write has finished.
 			buttonWrite.Enabled = false;
 
 			progressF = new Progress_form();
@@ -270,7 +269,8 @@ namespace HART_viewer
 		}
 
 		/// <summary>
-		/// Команды записи сами обмениваются с прибором, поэтому идут в фоне окна прогресса.
+		/// The write commands exchange with the device synchronously, so they run on the progress
+		/// window's worker.
 		/// </summary>
 		void Workflow_Write(BackgroundWorker background)
 		{
@@ -307,7 +307,7 @@ namespace HART_viewer
 		}
 
 		/// <summary>
-		/// Выбирает в списках переменные, назначенные PV, SV, TV и QV (PV_index .. QV_index).
+		/// Selects the variables assigned to PV, SV, TV and QV (PV_index .. QV_index).
 		/// </summary>
 		public void VarListUpdate()
 		{
@@ -318,8 +318,8 @@ namespace HART_viewer
 		}
 
 		/// <summary>
-		/// Выбор пользователя записывается командой 51 в фоне; ответ прибора показывает
-		/// VarListUpdate.
+		/// The user's choice is written with command 51 in the background; Command_51 shows the
+		/// device's echo through VarListUpdate.
 		/// </summary>
 		void ComboBoxVarSelectionChangeCommitted(object sender, EventArgs e)
 		{
@@ -353,7 +353,7 @@ namespace HART_viewer
 		}
 
 		/// <summary>
-		/// Один тик опроса: команда 3 (ток и PV..QV), затем панели динамических переменных.
+		/// One polling tick: command 3 (loop current and PV..QV), then the dynamic variable panels.
 		/// </summary>
 		void Workflow_Pool()
 		{
