@@ -24,6 +24,8 @@ namespace HART_viewer
 		List<MethodInvoker> write_cmds = new List<MethodInvoker>();
 		// A polling tick runs in the background; the next tick is skipped until it has finished.
 		volatile bool pool_busy = false;
+		// The port serves one exchange at a time: polling, writes and assignments take turns.
+		object exchange = new object();
 
 		private Button buttonRead;
 		private Button buttonWrite;
@@ -275,12 +277,15 @@ namespace HART_viewer
 		void Workflow_Write(BackgroundWorker background)
 		{
 			background.ReportProgress(0, "Запись настроек прибора");
-			for (int i = 0; i < write_cmds.Count; i++)
+			lock (exchange)
 			{
-				if (background.CancellationPending)
-					break;
-				write_cmds[i]();
-				background.ReportProgress(i + 1);
+				for (int i = 0; i < write_cmds.Count; i++)
+				{
+					if (background.CancellationPending)
+						break;
+					write_cmds[i]();
+					background.ReportProgress(i + 1);
+				}
 			}
 			main.Invoke(new EventHandler(delegate (object o, EventArgs s)
 			{
@@ -332,8 +337,16 @@ namespace HART_viewer
 			if (comboBoxQV.SelectedIndex >= 0)
 				main.deviceData.generic_device_params.QV_index = (byte)var_index[comboBoxQV.SelectedIndex];
 			ThreadClass thread = new ThreadClass();
-			thread.BackgroundFunction = main.f_cmd.Command_51_Write_Dynamic_Var_Assigments;
+			thread.BackgroundFunction = Write_Assigments;
 			thread.Start_Process();
+		}
+
+		void Write_Assigments()
+		{
+			lock (exchange)
+			{
+				main.f_cmd.Command_51_Write_Dynamic_Var_Assigments();
+			}
 		}
 
 		void CheckBox1CheckedChanged(object sender, EventArgs e)
@@ -359,10 +372,13 @@ namespace HART_viewer
 		{
 			try
 			{
-				main.f_cmd.Command_3_ReadDynamicVar_and_Current();
-				foreach (DynamicVar_form dyn in main.form_dynamicVar_list)
+				lock (exchange)
 				{
-					dyn.UpdateValues();
+					main.f_cmd.Command_3_ReadDynamicVar_and_Current();
+					foreach (DynamicVar_form dyn in main.form_dynamicVar_list)
+					{
+						dyn.UpdateValues();
+					}
 				}
 				main.Invoke(new EventHandler(delegate (object o, EventArgs s)
 				{
