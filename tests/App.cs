@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -20,32 +21,50 @@ namespace HART_viewer.Tests
 	public sealed class App : IDisposable
 	{
 		static int count;
+		static App current;
+		static BlockingCollection<Action> starts;
 		public MainForm Main;
 		public HartDevice Device;
 		public string Port;
 		public List<Exception> Errors = new List<Exception>();
-		Thread thread;
+		ManualResetEvent closed = new ManualResetEvent(false);
 
 		public static string Dir { get { return Path.GetDirectoryName(typeof(MainForm).Assembly.Location); } }
+
+		/// <summary>
+		/// Every window runs on one STA thread, one after another: Mono's WinForms marshals
+		/// BackgroundWorker callbacks to the first thread that ran a message loop.
+		/// </summary>
+		static void StartUiThread()
+		{
+			starts = new BlockingCollection<Action>();
+			Thread thread = new Thread(() => {
+				Application.ThreadException += (s, e) => current.Errors.Add(e.Exception);
+				foreach (Action start in starts.GetConsumingEnumerable())
+					start();
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.IsBackground = true;
+			thread.Start();
+		}
 
 		public static App Start(bool openPort = true, bool keepSettings = false)
 		{
 			if (!keepSettings)
 				File.Delete(Path.Combine(Dir, "Settings.config"));
-			App app = new App();
+			if (starts == null)
+				StartUiThread();
+			App app = current = new App();
 			app.Port = "/tmp/hart-test-" + Process.GetCurrentProcess().Id + "-" + (++count);
 			app.Device = new HartDevice(app.Port);
 			app.Device.Start();
 			ManualResetEvent shown = new ManualResetEvent(false);
-			app.thread = new Thread(() => {
-				Application.ThreadException += (s, e) => app.Errors.Add(e.Exception);
+			starts.Add(() => {
 				app.Main = new MainForm();
 				app.Main.Shown += (s, e) => shown.Set();
 				Application.Run(app.Main);
+				app.closed.Set();
 			});
-			app.thread.SetApartmentState(ApartmentState.STA);
-			app.thread.IsBackground = true;
-			app.thread.Start();
 			Assert.True(shown.WaitOne(30000), "MainForm was not shown");
 			if (openPort)
 				app.OpenPort();
@@ -128,9 +147,9 @@ namespace HART_viewer.Tests
 
 		public void Dispose()
 		{
-			if (thread.IsAlive) {
+			if (!closed.WaitOne(0)) {
 				Ui(() => Main.Close());
-				thread.Join(30000);
+				closed.WaitOne(30000);
 			}
 			Device.Dispose();
 			if (Errors.Count > 0)
