@@ -18,8 +18,8 @@ namespace HART_viewer
 
         public _GENERIC_DEVICE_DATA generic_device_params;
 
-        public _VARIABLE[] dinamic_var;
-        public _VARIABLE[] parameter_var;
+        public _VARIABLE[] dinamic_var = new _VARIABLE[0];
+        public _VARIABLE[] parameter_var = new _VARIABLE[0];
 
 
         public int index_graph_massive;
@@ -397,8 +397,7 @@ namespace HART_viewer
             {
                 for (int iw = 0; iw < indata.InData.Length; iw++)
                 {
-                    // The guard allows iw+2 == Length, which then reads one past the last index.
-                    if (!((iw + 2) > indata.InData.Length))
+                    if (!((iw + 2) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
                         byte[] qwe = new byte[2];
@@ -437,7 +436,7 @@ namespace HART_viewer
             {
                 for (int iw = 0; iw < indata.InData.Length; iw++)
                 {
-                    if (!((iw + 4) > indata.InData.Length))
+                    if (!((iw + 4) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
                         byte[] qwe = new byte[4];
@@ -466,9 +465,7 @@ namespace HART_viewer
                                     qwe[1] = indata.InData[iw + 3];
                                     qwe[0] = indata.InData[iw + 4];
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
-                                    // The "uint32" type is decoded as signed Int32, so values
-                                    // above 2147483647 show as negative.
-                                    Int32 register_value_uint32 = BitConverter.ToInt32(qwe, 0);
+                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(qwe, 0);
                                     input_list[i].Data = register_value_uint32.ToString();
                                     input_list[i].Update = false;
                                     iw += 4;
@@ -485,7 +482,8 @@ namespace HART_viewer
 
         /// <summary>
         /// Same decoding as the overload above, but writes into both parameter_var and dinamic_var;
-        /// a register code found in both lists advances the cursor twice.
+        /// the cursor then moves past the whole record once, whether its code is in one list, both
+        /// or neither.
         /// </summary>
         public void ParseDeviceVariableData(_INPUT_DATA indata)
         {
@@ -493,7 +491,7 @@ namespace HART_viewer
             {
                 for (int iw = 0; iw < indata.InData.Length; iw++)
                 {
-                    if (!((iw + 2) > indata.InData.Length))
+                    if (!((iw + 2) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
                         byte[] qwe = new byte[2];
@@ -501,8 +499,8 @@ namespace HART_viewer
                         qwe[0] = indata.InData[iw + 2];
                         Int16 register_value_int16 = BitConverter.ToInt16(qwe, 0);
                         UInt16 register_value_uint16 = BitConverter.ToUInt16(qwe, 0);
-                        // Neither list is null-checked in the 16-bit branch, so both must be
-                        // assigned before a 150/151 reply is parsed.
+                        // Neither list is null-checked in the 16-bit branch: both start empty and
+                        // the register panels append their variables to them.
                         for (int i = 0; i < parameter_var.Length; i++)
                         {
                             if (parameter_var[i].Index == CodeRegister)
@@ -515,7 +513,6 @@ namespace HART_viewer
                                         parameter_var[i].Data = register_value_int16.ToString();
 
                                     parameter_var[i].Update = false;
-                                    iw += 2;
                                     break;
                                 }
                             }
@@ -533,11 +530,11 @@ namespace HART_viewer
                                         dinamic_var[i].Data = register_value_int16.ToString();
 
                                     dinamic_var[i].Update = false;
-                                    iw += 2;
                                     break;
                                 }
                             }
                         }
+                        iw += 2;
                     }
                 }
             }
@@ -547,7 +544,7 @@ namespace HART_viewer
             {
                 for (int iw = 0; iw < indata.InData.Length; iw++)
                 {
-                    if (!((iw + 4) > indata.InData.Length))
+                    if (!((iw + 4) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
                         byte[] qwe = new byte[4];
@@ -568,7 +565,6 @@ namespace HART_viewer
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
                                     parameter_var[i].Data = register_value_float.ToString().Replace('.', ',');
                                     parameter_var[i].Update = false;
-                                    iw += 4;
                                     break;
                                 }
 
@@ -579,10 +575,9 @@ namespace HART_viewer
                                     qwe[1] = indata.InData[iw + 3];
                                     qwe[0] = indata.InData[iw + 4];
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
-                                    Int32 register_value_uint32 = BitConverter.ToInt32(qwe, 0);
+                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(qwe, 0);
                                     parameter_var[i].Data = register_value_uint32.ToString();
                                     parameter_var[i].Update = false;
-                                    iw += 4;
                                     break;
                                 }
                             }
@@ -601,7 +596,6 @@ namespace HART_viewer
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
                                     dinamic_var[i].Data = register_value_float.ToString().Replace('.', ',');
                                     dinamic_var[i].Update = false;
-                                    iw += 4;
                                     break;
                                 }
 
@@ -612,17 +606,19 @@ namespace HART_viewer
                                     qwe[1] = indata.InData[iw + 3];
                                     qwe[0] = indata.InData[iw + 4];
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
-                                    Int32 register_value_uint32 = BitConverter.ToInt32(qwe, 0);
+                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(qwe, 0);
                                     dinamic_var[i].Data = register_value_uint32.ToString();
                                     dinamic_var[i].Update = false;
-                                    iw += 4;
                                     break;
                                 }
                             }
                         }
+                        iw += 4;
                     }
                 }
             }
+            // The register panels refresh their shown values on this event.
+            onDetectReceive(new Device_EventArgs(indata.CMD));
         }
     }
 }
