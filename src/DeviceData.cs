@@ -18,8 +18,8 @@ namespace HART_viewer
 
         public _GENERIC_DEVICE_DATA generic_device_params;
 
-        public _VARIABLE[] dinamic_var;
-        public _VARIABLE[] parameter_var;
+        public _VARIABLE[] dinamic_var = new _VARIABLE[0];
+        public _VARIABLE[] parameter_var = new _VARIABLE[0];
 
 
         public int index_graph_massive;
@@ -395,8 +395,7 @@ namespace HART_viewer
             {
                 for (int iw = 0; iw < indata.InData.Length; iw++)
                 {
-                    // The guard allows iw+2 == Length, which then reads one past the last index.
-                    if (!((iw + 2) > indata.InData.Length))
+                    if (!((iw + 2) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
                         byte[] qwe = new byte[2];
@@ -435,7 +434,7 @@ namespace HART_viewer
             {
                 for (int iw = 0; iw < indata.InData.Length; iw++)
                 {
-                    if (!((iw + 4) > indata.InData.Length))
+                    if (!((iw + 4) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
                         byte[] qwe = new byte[4];
@@ -464,9 +463,7 @@ namespace HART_viewer
                                     qwe[1] = indata.InData[iw + 3];
                                     qwe[0] = indata.InData[iw + 4];
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
-                                    // The "uint32" type is decoded as signed Int32, so values
-                                    // above 2147483647 show as negative.
-                                    Int32 register_value_uint32 = BitConverter.ToInt32(qwe, 0);
+                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(qwe, 0);
                                     input_list[i].Data = register_value_uint32.ToString();
                                     input_list[i].Update = false;
                                     iw += 4;
@@ -483,7 +480,8 @@ namespace HART_viewer
 
         /// <summary>
         /// Same decoding as the overload above, but writes into both parameter_var and dinamic_var;
-        /// a register code found in both lists advances the cursor twice.
+        /// the cursor then moves past the whole record once, whether its code is in one list, both
+        /// or neither.
         /// </summary>
         public void ParseDeviceVariableData(_INPUT_DATA indata)
         {
@@ -491,7 +489,7 @@ namespace HART_viewer
             {
                 for (int iw = 0; iw < indata.InData.Length; iw++)
                 {
-                    if (!((iw + 2) > indata.InData.Length))
+                    if (!((iw + 2) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
                         byte[] qwe = new byte[2];
@@ -499,8 +497,8 @@ namespace HART_viewer
                         qwe[0] = indata.InData[iw + 2];
                         Int16 register_value_int16 = BitConverter.ToInt16(qwe, 0);
                         UInt16 register_value_uint16 = BitConverter.ToUInt16(qwe, 0);
-                        // Neither list is null-checked in the 16-bit branch, so both must be
-                        // assigned before a 150/151 reply is parsed.
+                        // Neither list is null-checked in the 16-bit branch: both start empty and
+                        // the register panels append their variables to them.
                         for (int i = 0; i < parameter_var.Length; i++)
                         {
                             if (parameter_var[i].Index == CodeRegister)
@@ -513,7 +511,6 @@ namespace HART_viewer
                                         parameter_var[i].Data = register_value_int16.ToString();
 
                                     parameter_var[i].Update = false;
-                                    iw += 2;
                                     break;
                                 }
                             }
@@ -531,11 +528,11 @@ namespace HART_viewer
                                         dinamic_var[i].Data = register_value_int16.ToString();
 
                                     dinamic_var[i].Update = false;
-                                    iw += 2;
                                     break;
                                 }
                             }
                         }
+                        iw += 2;
                     }
                 }
             }
@@ -545,7 +542,7 @@ namespace HART_viewer
             {
                 for (int iw = 0; iw < indata.InData.Length; iw++)
                 {
-                    if (!((iw + 4) > indata.InData.Length))
+                    if (!((iw + 4) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
                         byte[] qwe = new byte[4];
@@ -566,7 +563,6 @@ namespace HART_viewer
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
                                     parameter_var[i].Data = register_value_float.ToString().Replace('.', ',');
                                     parameter_var[i].Update = false;
-                                    iw += 4;
                                     break;
                                 }
 
@@ -577,10 +573,9 @@ namespace HART_viewer
                                     qwe[1] = indata.InData[iw + 3];
                                     qwe[0] = indata.InData[iw + 4];
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
-                                    Int32 register_value_uint32 = BitConverter.ToInt32(qwe, 0);
+                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(qwe, 0);
                                     parameter_var[i].Data = register_value_uint32.ToString();
                                     parameter_var[i].Update = false;
-                                    iw += 4;
                                     break;
                                 }
                             }
@@ -599,7 +594,6 @@ namespace HART_viewer
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
                                     dinamic_var[i].Data = register_value_float.ToString().Replace('.', ',');
                                     dinamic_var[i].Update = false;
-                                    iw += 4;
                                     break;
                                 }
 
@@ -610,17 +604,19 @@ namespace HART_viewer
                                     qwe[1] = indata.InData[iw + 3];
                                     qwe[0] = indata.InData[iw + 4];
                                     Single register_value_float = BitConverter.ToSingle(qwe, 0);
-                                    Int32 register_value_uint32 = BitConverter.ToInt32(qwe, 0);
+                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(qwe, 0);
                                     dinamic_var[i].Data = register_value_uint32.ToString();
                                     dinamic_var[i].Update = false;
-                                    iw += 4;
                                     break;
                                 }
                             }
                         }
+                        iw += 4;
                     }
                 }
             }
+            // The register panels refresh their shown values on this event.
+            onDetectReceive(new Device_EventArgs(indata.CMD));
         }
     }
 }
