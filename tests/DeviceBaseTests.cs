@@ -66,17 +66,20 @@ namespace HART_viewer.Tests
 		}
 
 		[Fact]
-		public void PollingShowsCommand3UntilSwitchedOff()
+		public void PollingShowsCommand3AndTheDynamicPanelsUntilSwitchedOff()
 		{
 			using (App app = App.Start()) {
 				Device_base_cmd panel = app.Main.f_device_base_cmd;
 				app.Device.Simulate = false;
 				app.Device.Vars[0] = 500f;
+				app.Device.Registers32[7] = HartStub.HartDevice.Bits(25.5f);
 				app.Ui(() => {
+					app.Main.OpenDeviceForm(0xB2B, 1);
 					panel.UpdateData();
 					panel.checkBox1.Checked = true;
 				});
-				app.WaitFor(() => Box(app, "textBoxPV").Text == "500" && Box(app, "textBoxCurrent").Text == "12");
+				DataGridView dynamic = App.Get<DataGridView>(app.Main.form_dynamicVar_list[0], "dataGridView1");
+				app.WaitFor(() => Box(app, "textBoxPV").Text == "500" && Box(app, "textBoxCurrent").Text == "12" && "25,5".Equals(dynamic.Rows[1].Cells[1].Value));
 				Assert.True(app.Ui(() => app.Main.labelDynamicVar.Visible));
 				app.Ui(() => panel.checkBox1.Checked = false);
 				Thread.Sleep(1000);
