@@ -23,6 +23,7 @@ namespace HART_viewer {
 		private System.Windows.Forms.ToolStripStatusLabel tslVout;
 		private System.Windows.Forms.ToolStripStatusLabel tslPVout;
 		private System.Windows.Forms.ToolStripMenuItem openschemasToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem calibLengthToolStripMenuItem;
 		private System.Windows.Forms.OpenFileDialog openFileDialog1;
 		private System.Windows.Forms.Panel panel1;
 		public System.Windows.Forms.Label labelDynamicVar;
@@ -68,6 +69,7 @@ namespace HART_viewer {
 			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
 			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.openschemasToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.calibLengthToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.baseHARTToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStrip1 = new System.Windows.Forms.ToolStrip();
@@ -111,7 +113,8 @@ namespace HART_viewer {
 			// fileToolStripMenuItem
 			// 
 			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.openschemasToolStripMenuItem});
+			this.openschemasToolStripMenuItem,
+			this.calibLengthToolStripMenuItem});
 			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
 			this.fileToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
 			this.fileToolStripMenuItem.Text = "File";
@@ -122,6 +125,13 @@ namespace HART_viewer {
 			this.openschemasToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
 			this.openschemasToolStripMenuItem.Text = "Open_schemas";
 			this.openschemasToolStripMenuItem.Click += new System.EventHandler(this.OpenschemasToolStripMenuItemClick);
+			// 
+			// calibLengthToolStripMenuItem
+			// 
+			this.calibLengthToolStripMenuItem.Name = "calibLengthToolStripMenuItem";
+			this.calibLengthToolStripMenuItem.Size = new System.Drawing.Size(184, 22);
+			this.calibLengthToolStripMenuItem.Text = "Калибровка длины...";
+			this.calibLengthToolStripMenuItem.Click += new System.EventHandler(this.CalibLengthToolStripMenuItemClick);
 			// 
 			// viewToolStripMenuItem
 			// 

@@ -780,6 +780,10 @@ namespace HART_viewer {
 
 		}
 
+		void CalibLengthToolStripMenuItemClick(object sender, EventArgs e) {
+			new CalibLengthForm(this).ShowDialog(this);
+		}
+
 		void TslMALMouseMove(object sender, MouseEventArgs e) {
 		}
 
