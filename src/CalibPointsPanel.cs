@@ -13,7 +13,7 @@ namespace HART_viewer
     public class CalibPointsPanel : Panel
     {
         const int RowHeight = 26;
-        const int HeaderHeight = 20;
+        const int HeaderHeight = 24;
 
         private System.Windows.Forms.Label labelNum;
         private System.Windows.Forms.Label labelUsed;
@@ -106,8 +106,8 @@ namespace HART_viewer
                 Row row = new Row();
 
                 row.labelNum = new Label();
-                row.labelNum.Location = new Point(0, top + 4);
-                row.labelNum.Size = new Size(30, 13);
+                row.labelNum.Location = new Point(0, top);
+                row.labelNum.Size = new Size(30, 20);
                 row.labelNum.TextAlign = ContentAlignment.MiddleCenter;
 
                 row.checkBoxUsed = new CheckBox();
@@ -120,13 +120,13 @@ namespace HART_viewer
                 row.textBoxDistance.TextAlign = HorizontalAlignment.Center;
 
                 row.labelTime1 = new Label();
-                row.labelTime1.Location = new Point(170, top + 4);
-                row.labelTime1.Size = new Size(110, 13);
+                row.labelTime1.Location = new Point(170, top);
+                row.labelTime1.Size = new Size(110, 20);
                 row.labelTime1.TextAlign = ContentAlignment.MiddleCenter;
 
                 row.labelTime2 = new Label();
-                row.labelTime2.Location = new Point(290, top + 4);
-                row.labelTime2.Size = new Size(110, 13);
+                row.labelTime2.Location = new Point(290, top);
+                row.labelTime2.Size = new Size(110, 20);
                 row.labelTime2.TextAlign = ContentAlignment.MiddleCenter;
 
                 row.buttonFixed = new Button();
@@ -155,6 +155,16 @@ namespace HART_viewer
             }
         }
 
+        /// <summary>
+        /// The panel is added to a form already shown. Mono shows its scroll bar only after a
+        /// layout done once the handle exists.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            PerformLayout();
+        }
+
         private void InitializeComponent()
         {
             this.labelNum = new System.Windows.Forms.Label();
@@ -166,41 +176,41 @@ namespace HART_viewer
             // 
             // labelNum
             // 
-            this.labelNum.Location = new System.Drawing.Point(0, 2);
+            this.labelNum.Location = new System.Drawing.Point(0, 0);
             this.labelNum.Name = "labelNum";
-            this.labelNum.Size = new System.Drawing.Size(30, 13);
+            this.labelNum.Size = new System.Drawing.Size(30, 20);
             this.labelNum.Text = "№";
             this.labelNum.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // labelUsed
             // 
-            this.labelUsed.Location = new System.Drawing.Point(30, 2);
+            this.labelUsed.Location = new System.Drawing.Point(30, 0);
             this.labelUsed.Name = "labelUsed";
-            this.labelUsed.Size = new System.Drawing.Size(36, 13);
+            this.labelUsed.Size = new System.Drawing.Size(36, 20);
             this.labelUsed.Text = "Исп.";
             this.labelUsed.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // labelDistance
             // 
-            this.labelDistance.Location = new System.Drawing.Point(70, 2);
+            this.labelDistance.Location = new System.Drawing.Point(70, 0);
             this.labelDistance.Name = "labelDistance";
-            this.labelDistance.Size = new System.Drawing.Size(90, 13);
+            this.labelDistance.Size = new System.Drawing.Size(90, 20);
             this.labelDistance.Text = "Дальность, мм";
             this.labelDistance.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // labelTime1
             // 
-            this.labelTime1.Location = new System.Drawing.Point(170, 2);
+            this.labelTime1.Location = new System.Drawing.Point(170, 0);
             this.labelTime1.Name = "labelTime1";
-            this.labelTime1.Size = new System.Drawing.Size(110, 13);
+            this.labelTime1.Size = new System.Drawing.Size(110, 20);
             this.labelTime1.Text = "Время импульса 1";
             this.labelTime1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // labelTime2
             // 
-            this.labelTime2.Location = new System.Drawing.Point(290, 2);
+            this.labelTime2.Location = new System.Drawing.Point(290, 0);
             this.labelTime2.Name = "labelTime2";
-            this.labelTime2.Size = new System.Drawing.Size(110, 13);
+            this.labelTime2.Size = new System.Drawing.Size(110, 20);
             this.labelTime2.Text = "Время импульса 2";
             this.labelTime2.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
