@@ -33,12 +33,12 @@ namespace HART_viewer
             float time1 = float.NaN;
             float time2 = float.NaN;
 
-            public Label labelNum;
-            public CheckBox checkBoxUsed;
-            public TextBox textBoxDistance;
-            public Label labelTime1;
-            public Label labelTime2;
-            public Button buttonFixed;
+            internal Label labelNum;
+            internal CheckBox checkBoxUsed;
+            internal TextBox textBoxDistance;
+            internal Label labelTime1;
+            internal Label labelTime2;
+            internal Button buttonFixed;
 
             public int Num
             {

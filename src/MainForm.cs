@@ -781,7 +781,10 @@ namespace HART_viewer {
 		}
 
 		void CalibLengthToolStripMenuItemClick(object sender, EventArgs e) {
-			new CalibLengthForm(this).ShowDialog(this);
+			// Disposed after use: under Mono a closed dialog left undisposed keeps Application.Run
+			// going once the main window is closed.
+			using (CalibLengthForm f = new CalibLengthForm(this))
+				f.ShowDialog(this);
 		}
 
 		void TslMALMouseMove(object sender, MouseEventArgs e) {
