@@ -231,7 +231,6 @@ namespace HART_viewer
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.AutoSize = true;
 			this.ClientSize = new System.Drawing.Size(699, 499);
 			this.Controls.Add(this.groupBox1);
 			this.Controls.Add(this.zedGraphControl1);

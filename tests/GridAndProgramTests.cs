@@ -11,9 +11,6 @@ namespace HART_viewer.Tests
 	{
 		static Button ProgramButton(App app, string name)
 		{
-			// At the window's first size Graphic_form resizes itself without end; Mono's modal loop
-			// then never gets back from GetMessage to see the dialog's result.
-			app.Ui(() => app.Main.Size = new Size(1270, 880));
 			app.Ui(() => app.Main.OpenDeviceForm(0xB2B, 1));
 			ButtonFunctionForm panel = App.Get<ButtonFunctionForm>(app.Main, "f_button_form");
 			return app.Ui(() => App.Get<FlowLayoutPanel>(panel, "flowLayoutPanel1").Controls.OfType<Button>().First(b => b.Text == name));
