@@ -21,6 +21,8 @@ namespace HART_viewer.Tests
 				Device_base_cmd panel = app.Main.f_device_base_cmd;
 				app.Ui(() => App.Get<Button>(panel, "buttonRead").PerformClick());
 				app.WaitIdle();
+				ProgressBar bar = App.Get<ProgressBar>(App.Get<Progress_form>(app.Main.deviceData, "progressF"), "progressBar1");
+				Assert.Equal(new[] { 7, 7 }, new[] { bar.Maximum, bar.Value });
 				Assert.Equal(new[] { "LEVEL1", "TANK LEVEL", "15.01.2024", "HART DEVICE STAND-IN", "Level transmitter stand-in", "0B2B", "74565", "1000", "1", "0,1" },
 					app.Ui(() => new[] { "textBoxTag", "textBoxDescriptor", "textBoxDate", "textBoxMessage", "textBoxLongTag", "textBoxDeviceType", "textBoxAssembly", "textBoxUpperRange", "textBoxDamping", "textBoxMinDamping" }.Select(n => Box(app, n).Text).ToArray()));
 				Assert.Equal("Уровень", app.Ui(() => App.Get<ComboBox>(panel, "comboBoxPV").Text));

@@ -34,6 +34,8 @@ namespace HART_viewer.Tests
 				app.Device.Int16Registers[11] = 200;
 				app.Ui(() => App.Get<ToolStripButton>(grid, "toolStripButton1").PerformClick());
 				app.WaitIdle();
+				ProgressBar bar = App.Get<ProgressBar>(App.Get<Progress_form>(grid, "progressF"), "progressBar1");
+				Assert.Equal(new[] { 7, 7 }, new[] { bar.Maximum, bar.Value });
 				Assert.Equal("200", app.Ui(() => cells.Rows[1].Cells[0].Value));
 				ushort readOnly = app.Device.Int16Registers[10];
 				app.Ui(() => {

@@ -40,6 +40,12 @@ namespace HART_viewer.Tests
 				ToolStripButton play = App.Get<ToolStripButton>(app.Main, "toolStripButton1");
 				app.Ui(() => play.PerformClick());
 				Assert.False(app.Main.deviceData.hart.IsOpen);
+				app.Post(() => {
+					App.Get<ToolStripComboBox>(app.Main, "toolStripComboBox1").Text = "/tmp/no-such-port";
+					play.PerformClick();
+				});
+				Assert.Contains("Неизветный или занятый порт", app.AnswerMessageBox("OK"));
+				Assert.False(app.Main.deviceData.hart.IsOpen);
 				Assert.False(app.Main.deviceData.HART_CMD_Transmitt(0, new byte[0]).isDone);
 				app.OpenPort();
 				Assert.True(app.Main.deviceData.HART_CMD_Transmitt(0, new byte[0]).isDone);
@@ -79,6 +85,7 @@ namespace HART_viewer.Tests
 				Assert.Equal("ABCDE   ", app.Main.deviceData.hart.DecodeString(packed));
 				app.Main.deviceData.generic_device_params.TAG = "ABCDE";
 				app.Main.f_cmd.Command_18_Write_TAG_DESCR_DATE();
+				Assert.StartsWith("Green:TX: [ FF FF FF FF FF 82 00 00 00 00 00 12 15 ", LastLog(app));
 				Assert.Equal("ABCDE", app.Device.Tag);
 				app.Main.f_cmd.Command_13_ReadTagDescrDate();
 				Assert.Equal("ABCDE", app.Main.deviceData.generic_device_params.TAG.TrimEnd());
