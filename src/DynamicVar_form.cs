@@ -62,29 +62,12 @@ namespace HART_viewer
         }
 
         /// <summary>
-        /// Reads the panel's registers synchronously, nine 16-bit (command 150) or five 32-bit
-        /// (command 153) per request; meant for a worker thread, since Command_form parses each
-        /// reply on the UI thread through Invoke.
+        /// Reads the panel's registers synchronously, as Parameter_form reads its own; meant for a
+        /// worker thread, since Command_form parses each reply on the UI thread through Invoke.
         /// </summary>
         public void UpdateValues()
         {
-            List<byte> list_int = new List<byte>();
-            List<byte> list_float = new List<byte>();
-            foreach (_VARIABLE v in vars)
-            {
-                if ((v.Type == "uint16") || (v.Type == "int16"))
-                    list_int.Add(v.Index);
-                if ((v.Type == "float") || (v.Type == "uint32"))
-                    list_float.Add(v.Index);
-            }
-            for (int i = 0; i < list_int.Count; i += 9)
-            {
-                main.f_cmd.Command_150_READ_INT_REGISTER(list_int.GetRange(i, Math.Min(9, list_int.Count - i)).ToArray());
-            }
-            for (int i = 0; i < list_float.Count; i += 5)
-            {
-                main.f_cmd.Command_153_READ_FLOAT_REGISTER(list_float.GetRange(i, Math.Min(5, list_float.Count - i)).ToArray());
-            }
+            Parameter_form.Read_Registers(main, vars);
         }
 
         /// <summary>
@@ -128,14 +111,7 @@ namespace HART_viewer
         void DynamicVar_formFormClosed(object sender, FormClosedEventArgs e)
         {
             main.deviceData.DeviceParceDone -= new Device_EventHandler(DeviceParceDone_handler);
-            List<_VARIABLE> all = new List<_VARIABLE>(main.deviceData.dinamic_var);
-            foreach (_VARIABLE v in vars)
-            {
-                int k = all.FindIndex(x => (x.Index == v.Index) && (x.Type == v.Type));
-                if (k >= 0)
-                    all.RemoveAt(k);
-            }
-            main.deviceData.dinamic_var = all.ToArray();
+            main.deviceData.dinamic_var = Parameter_form.Remove_Variables(main.deviceData.dinamic_var, vars);
         }
 
         protected override void Dispose(bool disposing)

@@ -169,13 +169,20 @@ namespace HART_viewer
                 main.deviceData.parameter_var[k].Update = true;
         }
 
-        /// <summary>
-        /// Registers go out nine 16-bit (command 150) or five 32-bit (command 153) per request, as
-        /// in GridParameter; the replies are parsed on the UI thread by Command_form.
-        /// </summary>
         void Workflow_Read_Parameters(BackgroundWorker background)
         {
             background.ReportProgress(1, "Чтение переменных из " + this.Text);
+            Read_Registers(main, vars);
+            background.ReportProgress(7);
+        }
+
+        /// <summary>
+        /// Registers go out nine 16-bit (command 150) or five 32-bit (command 153) per request, as
+        /// in GridParameter; the replies are parsed on the UI thread by Command_form. The dynamic
+        /// variable panels read theirs the same way.
+        /// </summary>
+        internal static void Read_Registers(MainForm main, List<_VARIABLE> vars)
+        {
             List<byte> list_int = new List<byte>();
             List<byte> list_float = new List<byte>();
             foreach (_VARIABLE v in vars)
@@ -189,12 +196,10 @@ namespace HART_viewer
             {
                 main.f_cmd.Command_150_READ_INT_REGISTER(list_int.GetRange(i, Math.Min(9, list_int.Count - i)).ToArray());
             }
-            background.ReportProgress(3);
             for (int i = 0; i < list_float.Count; i += 5)
             {
                 main.f_cmd.Command_153_READ_FLOAT_REGISTER(list_float.GetRange(i, Math.Min(5, list_float.Count - i)).ToArray());
             }
-            background.ReportProgress(7);
         }
 
         /// <summary>
@@ -296,19 +301,28 @@ namespace HART_viewer
 
         /// <summary>
         /// The panel's variables leave parameter_var with it, so that a new description starts
-        /// fresh; for a register held twice the first entry goes, which holds the same value.
+        /// fresh.
         /// </summary>
         void Parameter_formFormClosed(object sender, FormClosedEventArgs e)
         {
             main.deviceData.DeviceParceDone -= new Device_EventHandler(DeviceParceDone_handler);
-            List<_VARIABLE> all = new List<_VARIABLE>(main.deviceData.parameter_var);
+            main.deviceData.parameter_var = Remove_Variables(main.deviceData.parameter_var, vars);
+        }
+
+        /// <summary>
+        /// list without the panel's variables; for a register held twice the first entry goes,
+        /// which holds the same value.
+        /// </summary>
+        internal static _VARIABLE[] Remove_Variables(_VARIABLE[] list, List<_VARIABLE> vars)
+        {
+            List<_VARIABLE> all = new List<_VARIABLE>(list);
             foreach (_VARIABLE v in vars)
             {
                 int k = all.FindIndex(x => (x.Index == v.Index) && (x.Type == v.Type));
                 if (k >= 0)
                     all.RemoveAt(k);
             }
-            main.deviceData.parameter_var = all.ToArray();
+            return all.ToArray();
         }
 
         protected override void Dispose(bool disposing)
