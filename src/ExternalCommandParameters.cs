@@ -79,9 +79,10 @@ namespace HART_viewer
 
         /// <summary>
         /// byte, int8, uint8 give one byte; int16, uint16 two; int, int32, uint32, float four, most
-        /// significant first. Returns null when the text does not parse as the type.
+        /// significant first. Returns null when the text does not parse as the type. GridParameter
+        /// and Parameter_form convert the values they write with it too.
         /// </summary>
-        private static byte[] ValueToBytes(string text, string type)
+        internal static byte[] ValueToBytes(string text, string type)
         {
             byte[] bytes = null;
             switch (type)

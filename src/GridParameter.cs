@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using System.Globalization;
 using System.Windows.Forms;
 
 namespace HART_viewer
@@ -352,34 +351,12 @@ namespace HART_viewer
                         continue;
                     }
                     string[] Var_type = cell.Tag.ToString().Split(';');
-                    string text = Convert.ToString(cell.Value).Replace(',', '.');
-                    byte[] bytes = null;
-                    switch (Var_type[1])
+                    // Other types are read by neither command, so they are not written.
+                    if ((Var_type[1] != "int16") && (Var_type[1] != "uint16") && (Var_type[1] != "float") && (Var_type[1] != "uint32"))
                     {
-                        case "int16":
-                            Int16 i16;
-                            if (Int16.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i16))
-                                bytes = BitConverter.GetBytes(i16);
-                            break;
-                        case "uint16":
-                            UInt16 u16;
-                            if (UInt16.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out u16))
-                                bytes = BitConverter.GetBytes(u16);
-                            break;
-                        case "float":
-                            Single f;
-                            if (Single.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out f))
-                                bytes = BitConverter.GetBytes(f);
-                            break;
-                        case "uint32":
-                            UInt32 u32;
-                            if (UInt32.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out u32))
-                                bytes = BitConverter.GetBytes(u32);
-                            break;
-                        default:
-                            // Other types are read by neither command, so they are not written.
-                            continue;
+                        continue;
                     }
+                    byte[] bytes = ExternalCommandParameters.ValueToBytes(Convert.ToString(cell.Value).Replace(',', '.'), Var_type[1]);
                     if (bytes == null)
                     {
                         bad_cells.Add(cell);
@@ -387,10 +364,7 @@ namespace HART_viewer
                     }
                     List<byte> records = (bytes.Length == 2) ? List_INT : List_FLOAT;
                     records.Add(Convert.ToByte(Var_type[0]));
-                    for (int k = bytes.Length - 1; k >= 0; k--)
-                    {
-                        records.Add(bytes[k]);
-                    }
+                    records.AddRange(bytes);
                     _VARIABLE varin;
                     varin.Index = Convert.ToByte(Var_type[0]);
                     varin.Type = Var_type[1];

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Globalization;
 using System.Windows.Forms;
 
 using WeifenLuo.WinFormsUI.Docking;
@@ -264,36 +263,17 @@ namespace HART_viewer
                             text = en.Substring(en.LastIndexOf('.') + 1);
                     }
                 }
-                try
-                {
-                    byte[] bytes;
-                    if ((vars[i].Type == "uint16") || (vars[i].Type == "int16"))
-                    {
-                        if (vars[i].Type == "uint16")
-                            bytes = BitConverter.GetBytes(Convert.ToUInt16(text.Trim()));
-                        else
-                            bytes = BitConverter.GetBytes(Convert.ToInt16(text.Trim()));
-                        write_int.Add(vars[i].Index);
-                        write_int.Add(bytes[1]);
-                        write_int.Add(bytes[0]);
-                    }
-                    if ((vars[i].Type == "float") || (vars[i].Type == "uint32"))
-                    {
-                        if (vars[i].Type == "float")
-                            bytes = BitConverter.GetBytes(Convert.ToSingle(text.Trim().Replace(',', '.'), CultureInfo.InvariantCulture));
-                        else
-                            bytes = BitConverter.GetBytes(Convert.ToUInt32(text.Trim()));
-                        write_float.Add(vars[i].Index);
-                        write_float.Add(bytes[3]);
-                        write_float.Add(bytes[2]);
-                        write_float.Add(bytes[1]);
-                        write_float.Add(bytes[0]);
-                    }
-                }
-                catch (Exception)
+                if (!((vars[i].Type == "uint16") || (vars[i].Type == "int16") || (vars[i].Type == "float") || (vars[i].Type == "uint32")))
+                    continue;
+                byte[] bytes = ExternalCommandParameters.ValueToBytes(text.Trim(), vars[i].Type);
+                if (bytes == null)
                 {
                     MessageBox.Show("Неверное значение параметра \"" + dataGridView1.Rows[i].Cells[0].Value + "\": " + text, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    continue;
                 }
+                List<byte> records = (bytes.Length == 2) ? write_int : write_float;
+                records.Add(vars[i].Index);
+                records.AddRange(bytes);
             }
             if ((write_int.Count > 0) || (write_float.Count > 0))
                 Start_Workflow(Workflow_Write_Parameters);
