@@ -11,6 +11,8 @@ namespace HART_viewer
 
 		MainForm main;
 		ToolTip tooltip1;
+		// Set while the loop current is fixed by CMD_40 of this program.
+		bool Current_fixed;
 
 		public Command_form(MainForm Main)
 		{
@@ -112,8 +114,8 @@ namespace HART_viewer
             }
         }
         /// <summary>
-        /// Only 0, 1, 3, 12, 13, 14, 15 and 16 start a command. Buttons for 2, 6, 7, 8 and 9 show a
-        /// tooltip but do nothing when clicked.
+        /// 0, 1, 2, 3, 12, 13, 14, 15, 16, 40, 41 and 42 start a command. Buttons for 6, 7, 8 and 9
+        /// show a tooltip but do nothing when clicked.
         /// </summary>
         private void Command_button_handler(object sender, EventArgs e)
         {
@@ -131,9 +133,35 @@ namespace HART_viewer
                         break;
                     }
 
+                case "2":
+                    {
+                        Command_2_Read_Current_and_Percent();
+                        break;
+                    }
                 case "3":
                     {
                         Command_3_ReadDynamicVar_and_Current();
+                        break;
+                    }
+                case "40":
+                    {
+                        // Both CMD_40 buttons carry this tag: the first press fixes the loop
+                        // current at the last value read, the next sends 0 and leaves the mode.
+                        float current = Current_fixed ? 0 : main.deviceData.generic_device_params.Current;
+                        if (Command_40_Set_FIXED_CurrentLoop(current) != -1)
+                        {
+                            Current_fixed = !Current_fixed;
+                        }
+                        break;
+                    }
+                case "41":
+                    {
+                        Command_41_Self_Test();
+                        break;
+                    }
+                case "42":
+                    {
+                        Command_42_Device_Reset();
                         break;
                     }
                 case "12":
@@ -958,6 +986,66 @@ namespace HART_viewer
                 }
                   ));
 
+            }
+        }
+        /// <summary>
+        /// Reply layout: loop current in bytes 0 to 3, percent of range in bytes 4 to 7, both
+        /// big-endian floats.
+        /// </summary>
+        public void Command_2_Read_Current_and_Percent()
+        {
+            byte[] Data = new byte[0];
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(2, Data);
+            if ((indata.isDone == true) && (indata.Status1 == 0))
+            {
+                byte[] B_float = new byte[4];
+                B_float[3] = indata.InData[0];
+                B_float[2] = indata.InData[1];
+                B_float[1] = indata.InData[2];
+                B_float[0] = indata.InData[3];
+                main.deviceData.generic_device_params.Current = BitConverter.ToSingle(B_float, 0);
+                B_float[3] = indata.InData[4];
+                B_float[2] = indata.InData[5];
+                B_float[1] = indata.InData[6];
+                B_float[0] = indata.InData[7];
+                main.deviceData.generic_device_params.Pircent = BitConverter.ToSingle(B_float, 0);
+                this.main.Invoke(new EventHandler(delegate
+                {
+                    main.UpdateDeviceStatus(indata.Status2);
+                }
+                  ));
+            }
+        }
+        /// <summary>
+        /// Self test: no request data and no reply data.
+        /// </summary>
+        public void Command_41_Self_Test()
+        {
+            byte[] Data = new byte[0];
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(41, Data);
+            if ((indata.isDone == true) && (indata.Status1 == 0))
+            {
+                this.main.Invoke(new EventHandler(delegate
+                {
+                    main.UpdateDeviceStatus(indata.Status2);
+                }
+                  ));
+            }
+        }
+        /// <summary>
+        /// Device reset: no request data and no reply data.
+        /// </summary>
+        public void Command_42_Device_Reset()
+        {
+            byte[] Data = new byte[0];
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(42, Data);
+            if ((indata.isDone == true) && (indata.Status1 == 0))
+            {
+                this.main.Invoke(new EventHandler(delegate
+                {
+                    main.UpdateDeviceStatus(indata.Status2);
+                }
+                  ));
             }
         }
         /// <summary>

@@ -695,7 +695,7 @@ namespace HART_viewer {
 			ToolStripMenuItem t = (ToolStripMenuItem)sender;
 			if (t.Checked) {
 				if (t.Tag.ToString() == "График") {
-					f_graphic_form.Close();
+					f_graphic_form.Hide();
 					t.Checked = false;
 				} else {
 					// Tag is the index into form_params_list set when the menu item was made.

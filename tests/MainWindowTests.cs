@@ -48,7 +48,13 @@ namespace HART_viewer.Tests
 				Assert.False(app.Ui(() => panel.Visible || item.Checked));
 				app.Ui(() => item.PerformClick());
 				Assert.True(app.Ui(() => panel.Visible && item.Checked));
-				Assert.Contains("График", app.Ui(() => view.DropDownItems.OfType<ToolStripItem>().Select(i => i.Text).ToArray()));
+				ToolStripMenuItem graph = app.Ui(() => view.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == "График"));
+				Graphic_form graphPanel = App.Get<Graphic_form>(app.Main, "f_graphic_form");
+				app.Ui(() => graph.PerformClick());
+				Assert.False(app.Ui(() => graphPanel.Visible || graph.Checked));
+				app.Ui(() => graph.PerformClick());
+				Assert.True(app.Ui(() => graphPanel.Visible && !graphPanel.IsDisposed && graph.Checked));
+				Assert.Empty(app.Errors);
 			}
 		}
 
@@ -67,6 +73,32 @@ namespace HART_viewer.Tests
 				Assert.Equal(new[] { "Red:Команда 0 нет ответа", "Green:Команда 0 ...OK" }, lines.Take(2));
 				Assert.All(lines.Skip(2), l => Assert.Equal("Purple:Команда 0 не совпал CHK", l));
 				Assert.Contains("TX: [ FF FF FF FF FF 82 00 00 00 00 00 00 00 82", app.Ui(() => log.Items[1].SubItems[1].Text));
+			}
+		}
+
+		[Fact]
+		public void CurrentButtonsReadFixAndReleaseTheLoopCurrent()
+		{
+			using (App app = App.Start()) {
+				app.Device.Simulate = false;
+				app.Device.Vars[0] = 250f;
+				Button[] buttons = app.Ui(() => App.Get<FlowLayoutPanel>(app.Main.f_cmd, "flowLayoutPanel1").Controls.OfType<Button>().ToArray());
+				ToolStripStatusLabel lcf = App.Get<ToolStripStatusLabel>(app.Main, "tslLCF");
+				ListView log = App.Get<ListView>(app.Main.f_Output, "listView1");
+				app.Ui(() => buttons.First(b => b.Text == "CMD_2").PerformClick());
+				Assert.Equal(8f, app.Ui(() => app.Main.deviceData.generic_device_params.Current));
+				Assert.Equal(25f, app.Ui(() => app.Main.deviceData.generic_device_params.Pircent));
+				Button[] cmd40 = buttons.Where(b => b.Text == "CMD_40").ToArray();
+				app.Ui(() => cmd40[0].PerformClick());
+				Assert.Equal(8f, app.Device.FixedCurrent);
+				Assert.Equal(Color.ForestGreen, app.Ui(() => lcf.BackColor));
+				app.Ui(() => cmd40[1].PerformClick());
+				Assert.Equal(0f, app.Device.FixedCurrent);
+				Assert.Equal(Color.LightGray, app.Ui(() => lcf.BackColor));
+				app.Ui(() => buttons.First(b => b.Text == "CMD_41").PerformClick());
+				app.Ui(() => buttons.First(b => b.Text == "CMD_42").PerformClick());
+				string[] lines = app.Ui(() => log.Items.Cast<ListViewItem>().Select(i => i.ForeColor.Name + ":" + i.Text).ToArray());
+				Assert.Equal(new[] { "Green:Команда 41 ...OK", "Green:Команда 42 ...OK" }, lines.Skip(lines.Length - 2));
 			}
 		}
 	}

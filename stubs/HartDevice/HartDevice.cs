@@ -559,6 +559,9 @@ namespace HartStub
                     o.AddRange(BE(v));
                     break;
                 }
+                case 41:    // self test
+                case 42:    // device reset
+                    break;
                 case 45:
                     if (q.Length < 4) return TooFewBytes;
                     TrimZero = F(q, 0);
