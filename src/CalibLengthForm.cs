@@ -150,13 +150,10 @@ namespace HART_viewer
             fake.Start();
 
             byte[] data = getData(num_point, distanse_text);
-            if (data != null)
+            if (data == null || !exec_C162(14, data, "Калибровка т." + distanse_text + "мм"))
             {
-                if (!exec_C162(14, data, "Калибровка т." + distanse_text + "мм"))
-                {
-                    fake.Stop();
-                    return false;
-                }
+                fake.Stop();
+                return false;
             }
 
             string time1 = exec_C153_read_float(33);
@@ -468,7 +465,7 @@ namespace HART_viewer
         /// <summary>
         /// Reads length from register 9 and point count from register 67. Each point is then read
         /// from registers 19..21 after selecting it in register 15. A failed read ends the point
-        /// loop early.
+        /// loop early, and the table keeps the points read until then.
         /// </summary>
         private void buttonReadFromDevice_Click(object sender, EventArgs e)
         {
@@ -498,8 +495,9 @@ namespace HART_viewer
                 textBoxLength.Text = value;
                 data.Length = Convert.ToSingle(value);
 
+                // A failed read of the count leaves no points to read.
                 string count_str = exec_C150_read_int(67);
-                data.CountPoints = Convert.ToInt32(count_str);
+                int.TryParse(count_str, out data.CountPoints);
 
                 for (int i = 0; i < data.CountPoints; i++)
                 {
@@ -522,6 +520,8 @@ namespace HART_viewer
 
                     data.Points.Add(new DataInfo.PointInfo { Distance = Convert.ToSingle(val1), TimeImpulse1 = Convert.ToSingle(val2), TimeImpulse2 = Convert.ToSingle(val3) });
                 }
+                // The table shows the points read before any failure.
+                data.CountPoints = data.Points.Count;
 
                 UpdateIface(data);
 

@@ -936,15 +936,16 @@ namespace HART_viewer
                 // The serial number is the three ID bytes 9 to 11 joined big-endian. For example,
                 // 01 02 03 gives 0x010203.
                 main.deviceData.generic_device_params.SerialNumber = (uint)((main.deviceData.hart.HartSettings.Device_ID2 << 16 & 0xFF0000) | (main.deviceData.hart.HartSettings.Device_ID1 << 8 & 0xFF00) | main.deviceData.hart.HartSettings.Device_ID0);
-                // Bytes 13 to 18 are read only if present. A shorter reply throws partway through.
-                // The catch resets the last variable code and the change count, but
-                // ManufacturerCode keeps whatever value it had.
+                // Bytes 13 to 18 are read only if present. A reply shorter than 16 bytes throws
+                // partway through. The catch resets the last variable code and the change count,
+                // but ManufacturerCode keeps whatever value it had.
                 try
                 {
                     main.deviceData.generic_device_params.LastVariableCode = indata.InData[13];
                     // The change count comes from bytes 14 and 15, and the manufacturer code from
                     // 17 and 18. Byte 16 is not used.
-                    main.deviceData.generic_device_params.ManufacturerCode = (ushort)((indata.InData[17] << 8) + indata.InData[18]);
+                    if (indata.InData.Length > 18)
+                        main.deviceData.generic_device_params.ManufacturerCode = (ushort)((indata.InData[17] << 8) + indata.InData[18]);
                     main.deviceData.generic_device_params.ConfigChangeCount = (ushort)(indata.InData[14] * 256 + indata.InData[15]);
                 }
                 catch

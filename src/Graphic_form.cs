@@ -215,8 +215,8 @@ namespace HART_viewer
         }
         /// <summary>
         /// A curve must be selected in toolStripComboBox2, since SelectedIndex -1 would throw on
-        /// the list lookup. The count and step are validated first; a non-numeric box is marked
-        /// orange and the plotted points are left untouched.
+        /// the list lookup. The count and step are validated first; a non-numeric box, or a step
+        /// below 1, is marked orange and the plotted points are left untouched.
         /// </summary>
         void Read_Graphic()
 		{
@@ -235,7 +235,7 @@ namespace HART_viewer
 				toolStripComboBox3.BackColor = Color.Orange;
 				return;
 			}
-			if (IsNumeric(toolStripComboBox1.Text))
+			if (IsNumeric(toolStripComboBox1.Text) && Convert.ToInt32(toolStripComboBox1.Text) > 0)
 			{
 				Steep_graph = Convert.ToInt32(toolStripComboBox1.Text);
 				toolStripComboBox1.BackColor = Color.White;
@@ -506,6 +506,9 @@ namespace HART_viewer
 					
 					if (data.isDone & data.Status1 == 0)
 					{
+						// The points of a reply are added to the curve on the UI thread, which
+						// draws and clears it.
+						ZedGraph.PointPairList points = new ZedGraph.PointPairList();
 						try
 						{
 							// The reply carries the first X as big-endian in InData[1..2] and the
@@ -542,7 +545,7 @@ namespace HART_viewer
 								{
 									val3 = val2;
 								}
-								linesList[Selected_index].line.Add(val, val3 * linesList[Selected_index].Mul);
+								points.Add(val, val3 * linesList[Selected_index].Mul);
 								val = (short)(val + steep);
 							}
 						}
@@ -552,19 +555,20 @@ namespace HART_viewer
                         // still advances cnt.
                         main.Invoke(new System.EventHandler(delegate (object e, EventArgs s)
                         {
+                            linesList[Selected_index].line.Add(points);
                             UpdateGraphic();
                         }));
 
 
                         // Each reply covers 20 samples spaced Steep_graph apart, so with step 4
-                        // cnt goes 0, 80, 160. Only a successful reply advances cnt or checks
-                        // cancellation; otherwise the same chunk is requested again.
+                        // cnt goes 0, 80, 160. Only a successful reply advances cnt; otherwise the
+                        // same chunk is requested again until the read is cancelled.
                         cnt = cnt + 20 * Steep_graph;
 						background.ReportProgress(cnt, cnt.ToString() + " из " + Length_graph.ToString());
-						if (background.CancellationPending)
-						{
-							break;
-						}
+					}
+					if (background.CancellationPending)
+					{
+						break;
 					}
                     
                 }
@@ -611,6 +615,7 @@ namespace HART_viewer
                     _INPUT_DATA data = main.deviceData.HART_CMD_Transmitt(158, Cmd_data);
                     if (data.isDone & data.Status1 == 0)
                     {
+                        ZedGraph.PointPairList points = new ZedGraph.PointPairList();
                         try
                         {
                             byte[] bb4 = new byte[2];
@@ -628,12 +633,12 @@ namespace HART_viewer
                                 if (linesList[Selected_index].Type == "int16")
                                 {
                                     short val2 = BitConverter.ToInt16(bb4, 0);
-                                    linesList[Selected_index].line.Add(val, val2);
+                                    points.Add(val, val2);
                                 }
                                 else
                                 {
                                     UInt16 val2 = BitConverter.ToUInt16(bb4, 0);
-                                    linesList[Selected_index].line.Add(val, val2);
+                                    points.Add(val, val2);
                                 }
                                 val = (short)(val + steep);
                             }
@@ -641,6 +646,7 @@ namespace HART_viewer
 						catch { }
                         main.Invoke(new System.EventHandler(delegate (object e, EventArgs s)
                         {
+                            linesList[Selected_index].line.Add(points);
                             UpdateGraphic();
                         }));
 
@@ -648,10 +654,10 @@ namespace HART_viewer
                         // With step 4, cnt goes 0, 40, 80.
                         cnt = cnt + 10 * Steep_graph;
                         background.ReportProgress(cnt, cnt.ToString() + " из " + Length_graph.ToString());
-                        if (background.CancellationPending)
-                        {
-                            break;
-                        }
+                    }
+                    if (background.CancellationPending)
+                    {
+                        break;
                     }
 
                 }
@@ -700,6 +706,7 @@ namespace HART_viewer
                     _INPUT_DATA data = main.deviceData.HART_CMD_Transmitt(159, Cmd_data);
                     if (data.isDone & data.Status1 == 0)
                     {
+                        ZedGraph.PointPairList points = new ZedGraph.PointPairList();
                         try
                         {
                             byte[] bb4 = new byte[4];
@@ -726,22 +733,22 @@ namespace HART_viewer
                                 {
                                     case "float":
                                         {
-                                            linesList[Selected_index].line.Add(val, valFloat);
+                                            points.Add(val, valFloat);
                                             break;
                                         }
                                     case "int32":
                                         {
-                                            linesList[Selected_index].line.Add(val, valInt32);
+                                            points.Add(val, valInt32);
                                             break;
                                         }
                                     case "uint32":
                                         {
-                                            linesList[Selected_index].line.Add(val, valUInt32);
+                                            points.Add(val, valUInt32);
                                             break;
                                         }
                                     default:
                                         {
-                                            linesList[Selected_index].line.Add(val, valFloat);
+                                            points.Add(val, valFloat);
                                             break;
                                         }
                                 }
@@ -751,6 +758,7 @@ namespace HART_viewer
 						catch { }
                         main.Invoke(new System.EventHandler(delegate (object e, EventArgs s)
                         {
+                            linesList[Selected_index].line.Add(points);
                             UpdateGraphic();
                         }));
 
@@ -758,10 +766,10 @@ namespace HART_viewer
                         // With step 4, cnt goes 0, 20, 40.
                         cnt = cnt + 5 * Steep_graph;
                         background.ReportProgress(cnt, cnt.ToString() + " из " + Length_graph.ToString());
-                        if (background.CancellationPending)
-                        {
-                            break;
-                        }
+                    }
+                    if (background.CancellationPending)
+                    {
+                        break;
                     }
 
                 }
@@ -791,10 +799,10 @@ namespace HART_viewer
             for (int i = 0; i < linesList[ind].line.Count; i++)
             {
 
-                // Each row is "x;y;" ending in CRLF. Convert.ToInt32 rounds halves to even, so 2.5
-                // is written as 2 and 3.5 as 4.
+                // Each row is "x;y;" ending in CRLF. y is written whole, with a decimal comma, so
+                // 2.5 is written as 2,5.
                 sw.Write((Convert.ToInt32(linesList[ind].line[i].X)).ToString() + ";");
-                sw.Write((Convert.ToInt32(linesList[ind].line[i].Y)).ToString() + ";" + "\r\n");
+                sw.Write(linesList[ind].line[i].Y.ToString().Replace('.', ',') + ";" + "\r\n");
 
             }
             sw.Close();

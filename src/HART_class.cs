@@ -320,7 +320,8 @@ namespace HART_viewer
             
             // The receive buffer is cleared before sending, so bytes from an earlier exchange are
             // never parsed as this reply.
-            InputBuf.Clear();
+            lock (rxLock)
+                InputBuf.Clear();
 
             for (int i = 0; i < HartSettings.PreambuleCnt; i++)
             {
@@ -435,7 +436,8 @@ namespace HART_viewer
                             ReceiveData(serial, null);
                         System.Threading.Thread.Sleep(1);
                     }
-                    ans = Analize_data2(InputBuf.ToArray());
+                    lock (rxLock)
+                        ans = Analize_data2(InputBuf.ToArray());
                  }
 
             return ans;
@@ -562,10 +564,9 @@ namespace HART_viewer
                     //Polling Address
                     if (addr == _POLLING.Polling_addres)
                     {
-                        // Data starts after the two status bytes, and the buffer's last byte is
-                        // excluded as the checksum. Any bytes received after the checksum would be
-                        // counted as data.
-                        for (int i = Preamble_Cnt + 6; i < data.Length - 1; i++)
+                        // Data starts after the two status bytes and ends before the checksum, the
+                        // byte before End_Of_Data. Bytes received after it are not data.
+                        for (int i = Preamble_Cnt + 6; i < End_Of_Data - 1; i++)
                         {
                             Data_received.Add(data[i]);
                         }
@@ -579,7 +580,7 @@ namespace HART_viewer
                     else
                     //Unique addres
                     {
-                        for (int i = Preamble_Cnt + 10; i < data.Length - 1; i++)
+                        for (int i = Preamble_Cnt + 10; i < End_Of_Data - 1; i++)
                         {
                             Data_received.Add(data[i]);
                         }

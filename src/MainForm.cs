@@ -247,7 +247,7 @@ namespace HART_viewer {
 									int j = Convert.ToInt32(i);
 									int l = Convert.ToInt32(length);
 									int mult = 1;
-									if (mul != "") {
+									if (!string.IsNullOrEmpty(mul)) {
 										mult = Convert.ToInt32(mul);
 									}
 
@@ -383,6 +383,7 @@ namespace HART_viewer {
 						}
 						f_param.Text = name;
 						f_param.Show(dockPanel1, DockState.Document);
+						grid_param_list.Add(f_param);
 						XmlReader readeTagParameter = reader.ReadSubtree();
 						while (readeTagParameter.Read()) {
 							if (readeTagParameter.LocalName == "column") {
@@ -390,7 +391,6 @@ namespace HART_viewer {
 									string value = "";
 									value = readeTagParameter.GetAttribute("name");
 									f_param.AddColumn(value);
-									grid_param_list.Add(f_param);
 									
 								}
 							}

@@ -163,7 +163,8 @@ namespace HART_viewer
 
 		/// <summary>
 		/// done_workflow fires before isDone is set and before the form closes, so handlers still
-		/// see IsDone as false.
+		/// see IsDone as false. An exception thrown by BackgroundFunction is shown once the form
+		/// has closed.
 		/// </summary>
 		void BackgroundWorker1RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
@@ -174,6 +175,8 @@ namespace HART_viewer
 			if(this.isClose){
 				this.Close();
 			}
+			if (e.Error != null)
+				MessageBox.Show(e.Error.Message, "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		protected virtual void onDetectReceive(EventArgs e)

@@ -6,7 +6,7 @@ namespace HART_viewer
 
 	/// <summary>
 	/// Runs BackgroundFunction once on a pool thread, with no progress reporting and no completion
-	/// event for callers.
+	/// event for callers. An exception it throws is shown in a message box.
 	/// </summary>
 	public class ThreadClass
 	{
@@ -43,6 +43,8 @@ namespace HART_viewer
 		{
 			EventArgs ss = new EventArgs();
 			this.worker.CancelAsync();
+			if (e.Error != null)
+				MessageBox.Show(e.Error.Message, "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 	}

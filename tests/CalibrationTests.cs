@@ -134,5 +134,25 @@ namespace HART_viewer.Tests
 				Close(app, form);
 			}
 		}
+
+		[Fact]
+		public void AReadTheDeviceRefusesLeavesTheDialogUsable()
+		{
+			using (App app = App.Start()) {
+				app.Device.Int16Registers[67] = 2;
+				app.Device.Refused.Add(20);
+				CalibLengthForm form = Open(app);
+				foreach (string register in new[] { "20", "67" }) {
+					Click(app, form, "buttonReadFromDevice");
+					app.AnswerMessageBox("Yes");
+					Assert.Contains("Ошибка чтения параметра " + register, app.AnswerMessageBox("OK"));
+					app.WaitFor(() => App.Get<Button>(form, "buttonReadFromDevice").Enabled);
+					Assert.False(app.Ui(() => App.Get<Label>(form, "label5").Visible));
+					Assert.Null(Table(form));
+					app.Device.Refused.Add(67);
+				}
+				Close(app, form);
+			}
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -63,6 +64,8 @@ namespace HART_viewer.Tests
 				app.WaitFor(() => app.Device.LastCommand == 51);
 				Assert.Equal(new byte[] { 4, 1, 2, 3 }, app.Device.Assign);
 				app.WaitFor(() => app.Main.deviceData.generic_device_params.PV_index == 4);
+				// The write ends by showing the reply's status (configuration changed).
+				app.WaitFor(() => App.Get<ToolStripStatusLabel>(app.Main, "tslCfgC").BackColor == Color.ForestGreen);
 				Assert.Equal("Напряжение", app.Ui(() => pv.Text));
 			}
 		}

@@ -132,6 +132,11 @@ namespace HART_viewer.Tests
 				Assert.Equal("321", Shown(app, app.Main.form_params_list[0], "Уставка"));
 				Assert.Equal("321", Shown(app, dyn, "Уставка"));
 				Assert.Equal("258", Shown(app, app.Main.form_params_list[0], "Версия ПО"));
+
+				app.Ui(() => dyn.Add_Row("Коэффициент", "6;float"));
+				Parse(app, 153, 6, 0x3F, 0xC0, 0, 0, 4, 0xB2, 0xD0, 0x5E, 0x00);
+				Assert.Equal("1,5", Shown(app, dyn, "Коэффициент"));
+				Assert.Equal("3000000000", Shown(app, app.Main.form_params_list[0], "Наработка"));
 			}
 		}
 	}

@@ -67,6 +67,8 @@ namespace HartStub
         public byte[] LastProgram = new byte[0];
         public int LastCommand = -1;
         public bool CorruptChecksum = false;
+        /// <summary>Registers whose read (150, 153) is refused with response code 2.</summary>
+        public List<int> Refused = new List<int>();
         /// <summary>When false, the time-varying values and the read counter are left as set.</summary>
         public bool Simulate = true;
         /// <summary>Device ID (low 24 bits), sent in bytes 9..11 of the command 0 reply.</summary>
@@ -598,7 +600,10 @@ namespace HartStub
                 case 150:
                     if (q.Length < 1) return TooFewBytes;
                     for (int k = 0; k < q.Length && k < 83; k++)
+                    {
+                        if (Refused.Contains(q[k])) return InvalidSelection;
                         AddInt16(o, q[k], true);
+                    }
                     break;
                 case 151:
                     if (q.Length < 3) return TooFewBytes;
@@ -626,7 +631,10 @@ namespace HartStub
                 case 153:
                     if (q.Length < 1) return TooFewBytes;
                     for (int k = 0; k < q.Length && k < 50; k++)
+                    {
+                        if (Refused.Contains(q[k])) return InvalidSelection;
                         AddInt32(o, q[k]);
+                    }
                     break;
                 case 157:
                 case 158:
