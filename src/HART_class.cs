@@ -437,7 +437,7 @@ namespace HART_viewer
                         System.Threading.Thread.Sleep(1);
                     }
                     lock (rxLock)
-                        ans = Analize_data2(InputBuf.ToArray());
+                        ans = Analize_data(InputBuf.ToArray());
                  }
 
             return ans;
@@ -449,7 +449,7 @@ namespace HART_viewer
         /// </summary>
         /// <param name="data">Пакет для разбора</param>
         /// <returns>Расшиофрованный пакет</returns>
-        private _INPUT_DATA Analize_data2(byte[] data)
+        private _INPUT_DATA Analize_data(byte[] data)
         {
             List<byte> input_data_out = new List<byte>();
             _INPUT_DATA Decode;

@@ -203,7 +203,7 @@ namespace HART_viewer {
 		/// Grid_Parameter, InternalProgramm and Hart_vars. Other elements are skipped. The panels
 		/// are shown as they are found.
 		/// </summary>
-		void  ReadDeviceSchema2(string PathDevice) {
+		void  ReadDeviceSchema(string PathDevice) {
 			XmlReader reader = XmlReader.Create(PathDevice);
 			while (reader.Read()) {
 
@@ -556,7 +556,7 @@ namespace HART_viewer {
 					// if this is called on every reply.
 					if (!Form_is_created) {
 						Form_is_created = true;
-						ReadDeviceSchema2(PathDevice + "\\" + fi.Name);
+						ReadDeviceSchema(PathDevice + "\\" + fi.Name);
 					}
 					break;
 				}
@@ -574,7 +574,7 @@ namespace HART_viewer {
 				if (fi.Name == name) {
 					if (!Form_is_created) {
 						Form_is_created = true;
-						ReadDeviceSchema2(PathDevice + "\\" + fi.Name);
+						ReadDeviceSchema(PathDevice + "\\" + fi.Name);
 					}
 					break;
 				}
@@ -775,7 +775,7 @@ namespace HART_viewer {
 		void OpenschemasToolStripMenuItemClick(object sender, EventArgs e) {
 			openFileDialog1.InitialDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			if(openFileDialog1.ShowDialog() == DialogResult.OK) {
-				ReadDeviceSchema2(openFileDialog1.FileName);
+				ReadDeviceSchema(openFileDialog1.FileName);
 			}
 
 		}
