@@ -210,8 +210,7 @@ namespace HART_viewer
                 }
                 else
                 {
-                    string a = ex.Message;
-                    System.Windows.Forms.MessageBox.Show("Параметры выходят за границы разрешенных.\r\n" + a, "Ошибка", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show("Параметры выходят за границы разрешенных.\r\n" + ex.Message, "Ошибка", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
             }
             catch (Exception)
@@ -335,7 +334,7 @@ namespace HART_viewer
                     switch (HartSettings.formatConnect)
                     {
                         case _POLLING.Polling_addres:
-                            Out.Add(0x02);
+                            Out.Add((byte)_DIRECTION.MASTER);
                             // Short frame: delimiter 0x02 and one address byte. Bit 7 marks the
                             // sender as the primary master, so polling address 3 is sent as 0x83.
                             Out.Add((byte)(HartSettings.ShortAddres | 128));
@@ -355,7 +354,7 @@ namespace HART_viewer
                 }
                 else
                 {
-                    Out.Add(0x02);
+                    Out.Add((byte)_DIRECTION.MASTER);
                     Out.Add((byte)(HartSettings.ShortAddres | 128));
                 }
             }
@@ -423,8 +422,7 @@ namespace HART_viewer
                         // About 10 ms per byte. At 1200 baud an 11-bit character (start, 8 data,
                         // odd parity, stop) takes about 9.2 ms, so transmit stays keyed until the
                         // last byte has left.
-                        int Count = (Out.Count * 10);
-                        System.Threading.Thread.Sleep(Count);
+                        System.Threading.Thread.Sleep(Out.Count * 10);
                         serial.RtsEnable = false;
                     }
 
@@ -451,7 +449,6 @@ namespace HART_viewer
         /// <returns>Расшиофрованный пакет</returns>
         private _INPUT_DATA Analize_data(byte[] data)
         {
-            List<byte> input_data_out = new List<byte>();
             _INPUT_DATA Decode;
             Decode.CMD = 0;
             Decode.DataSize = 0;
@@ -463,8 +460,6 @@ namespace HART_viewer
 
             
             int Preamble_Cnt = 0;
-            int Pratemble_pos = 0;
-            List<byte> Out_Data = new List<byte>();
             List<byte> Data_received = new List<byte>();
 
 
@@ -472,10 +467,9 @@ namespace HART_viewer
             // long) and that follows two 0xFF bytes. If none is found, parsing starts at index 0.
             for (int i = 2; i < data.Length; i++)
             {
-                if (((data[i] & 0x07) == 0x06) & (data[i - 1] == 0xFF) & (data[i - 2] == 0xFF))
+                if (((data[i] & 0x07) == (int)_DIRECTION.SLAVE) & (data[i - 1] == 0xFF) & (data[i - 2] == 0xFF))
                 {
                     Preamble_Cnt = i;
-                    Pratemble_pos = i;
                     break;
                 }
             }
@@ -546,12 +540,6 @@ namespace HART_viewer
                         LogWrite_data("Done\r\n\r\n");
                     }
 
-                    for (int i = Pratemble_pos; i < data.Length - 1; i++)
-                    {
-                        Out_Data.Add(data[i]);
-                    }
-
-
                     _POLLING addr = _POLLING.Polling_addres;
 
                     if ((data[Preamble_Cnt] & 0x80) == 0x80)
@@ -603,7 +591,7 @@ namespace HART_viewer
                     // A reply with a wrong checksum is reported with Check false and the HART
                     // communication error 0x88 (checksum), so no caller reads its data.
                     Decode.isDone = true;
-                    Decode.Status1 = 0x88;
+                    Decode.Status1 = (byte)(_STATUS_2.COMMUNICATION_ERR | _STATUS_2.CHECKSUMM_ERR);
                     return Decode;
 
                 }
@@ -702,7 +690,6 @@ namespace HART_viewer
             int cnt = ((m.Length * 3) / 4);
             int cnt2 = (((m.Length * 3) % 4));
             byte[] outs = new byte[cnt + cnt2];
-            int counter = (m.Length);
             int index = 0;
             
 
