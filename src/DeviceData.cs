@@ -139,7 +139,7 @@ namespace HART_viewer
 
         // Wrap event invocations inside a protected virtual method
         // to allow derived classes to override the event invocation behavior
-        protected virtual void onDetectReceive(Device_EventArgs e)
+        protected virtual void onDeviceParceDone(Device_EventArgs e)
         {
             if (this.DeviceParceDone != null)
             {
@@ -161,7 +161,7 @@ namespace HART_viewer
 
             // Command 0 is sent with the third argument false and every other command with true;
             // this is the only place that flag is chosen.
-            if (cmd == 0)
+            if (cmd == code_Command.Read_unique_identifier)
                 indat = hart.ReadWait(cmd, outdat, false);
             else
                 indat = hart.ReadWait(cmd, outdat, true);
@@ -187,7 +187,7 @@ namespace HART_viewer
             {
                 // After 4 tries the last reply is returned even if it still reports an error, so
                 // callers must check Status1 themselves.
-                for (byte ib_a = 0; ib_a < 4; ib_a++)
+                for (byte retry = 0; retry < 4; retry++)
                 {
                     indat = hart.ReadWait(cmd, outdat, false);
                     main.Invoke(new EventHandler(delegate (object e, EventArgs s)
@@ -245,11 +245,11 @@ namespace HART_viewer
                 }
                 else
                 {
-                    if ((indat.Status1 & 0x80) == 0x80)
+                    if ((indat.Status1 & (int)_STATUS_2.COMMUNICATION_ERR) != 0)
                     {
                         outreturnstr += " ошибка устройства";
                         color = "Red";
-                        if ((indat.Status1 & 0x08) == 0x08)
+                        if ((indat.Status1 & (int)_STATUS_2.CHECKSUMM_ERR) != 0)
                         {
                             outreturnstr += " не совпал CHK";
                         }
@@ -296,24 +296,24 @@ namespace HART_viewer
             // branch.
             if ((main.deviceData.generic_device_params.DeviceType & 0xFFF) == 0xB2B)
             {
-                byte[] cmd111 = new byte[1];
-                cmd111[0] = 255;
+                byte[] subtype_register = new byte[1];
+                subtype_register[0] = 255;
                 // Register 255 is read through command 150 for this device type, and its value
                 // goes to OpenDeviceForm as a second argument.
-                _VARIABLE[] read_val = main.f_cmd.Command_150_READ_INT_REGISTER(cmd111, true);
+                _VARIABLE[] read_val = main.f_cmd.Command_150_READ_INT_REGISTER(subtype_register, true);
 
                 main.Invoke(new EventHandler(delegate (object e, EventArgs s)
                 {
                     // read_val[0].Data is parsed as base 16 text; an empty or non-hex string
                     // throws here on the UI thread.
-                    main.OpenDeviceForm((int)main.deviceData.generic_device_params.DeviceType, Convert.ToInt32(read_val[0].Data, 16));
+                    main.OpenDeviceForm(main.deviceData.generic_device_params.DeviceType, Convert.ToInt32(read_val[0].Data, 16));
                 }));
             }
             else
             {
                 main.Invoke(new EventHandler(delegate (object e, EventArgs s)
                 {
-                    main.OpenDeviceForm((int)main.deviceData.generic_device_params.DeviceType);
+                    main.OpenDeviceForm(main.deviceData.generic_device_params.DeviceType);
                 }));
             }
 
@@ -390,7 +390,7 @@ namespace HART_viewer
         public _VARIABLE[] ParseDeviceVariableData(_INPUT_DATA indata, _VARIABLE[] input_list)
         {
             // Reply layout per item: one register code byte followed by a big-endian value; the
-            // bytes are reversed into qwe because BitConverter reads little-endian on x86.
+            // bytes are reversed into value_bytes because BitConverter reads little-endian on x86.
             if (indata.CMD == 150 | indata.CMD == 151)
             {
                 for (int iw = 0; iw < indata.InData.Length; iw++)
@@ -398,13 +398,13 @@ namespace HART_viewer
                     if (!((iw + 2) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
-                        byte[] qwe = new byte[2];
-                        qwe[1] = indata.InData[iw + 1];
-                        // Example: code 0x05 then 0x01 0x2C gives qwe {0x2C,0x01}, i.e. 300 as
-                        // uint16 and as int16.
-                        qwe[0] = indata.InData[iw + 2];
-                        Int16 register_value_int16 = BitConverter.ToInt16(qwe, 0);
-                        UInt16 register_value_uint16 = BitConverter.ToUInt16(qwe, 0);
+                        byte[] value_bytes = new byte[2];
+                        value_bytes[1] = indata.InData[iw + 1];
+                        // Example: code 0x05 then 0x01 0x2C gives value_bytes {0x2C,0x01}, i.e. 300
+                        // as uint16 and as int16.
+                        value_bytes[0] = indata.InData[iw + 2];
+                        Int16 register_value_int16 = BitConverter.ToInt16(value_bytes, 0);
+                        UInt16 register_value_uint16 = BitConverter.ToUInt16(value_bytes, 0);
                         for (int i = 0; i < input_list.Length; i++)
                         {
                             if (input_list[i].Index == CodeRegister)
@@ -437,18 +437,18 @@ namespace HART_viewer
                     if (!((iw + 4) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
-                        byte[] qwe = new byte[4];
+                        byte[] value_bytes = new byte[4];
                         for (int i = 0; i < input_list.Length; i++)
                         {
                             if (input_list[i].Index == CodeRegister)
                             {
                                 if (input_list[i].Type == "float")
                                 {
-                                    qwe[3] = indata.InData[iw + 1];
-                                    qwe[2] = indata.InData[iw + 2];
-                                    qwe[1] = indata.InData[iw + 3];
-                                    qwe[0] = indata.InData[iw + 4];
-                                    Single register_value_float = BitConverter.ToSingle(qwe, 0);
+                                    value_bytes[3] = indata.InData[iw + 1];
+                                    value_bytes[2] = indata.InData[iw + 2];
+                                    value_bytes[1] = indata.InData[iw + 3];
+                                    value_bytes[0] = indata.InData[iw + 4];
+                                    Single register_value_float = BitConverter.ToSingle(value_bytes, 0);
                                     // Decimal point is forced to a comma whatever the current
                                     // culture gives.
                                     input_list[i].Data = register_value_float.ToString().Replace('.', ',');
@@ -458,12 +458,11 @@ namespace HART_viewer
                                 }
                                 if (input_list[i].Type == "uint32")
                                 {
-                                    qwe[3] = indata.InData[iw + 1];
-                                    qwe[2] = indata.InData[iw + 2];
-                                    qwe[1] = indata.InData[iw + 3];
-                                    qwe[0] = indata.InData[iw + 4];
-                                    Single register_value_float = BitConverter.ToSingle(qwe, 0);
-                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(qwe, 0);
+                                    value_bytes[3] = indata.InData[iw + 1];
+                                    value_bytes[2] = indata.InData[iw + 2];
+                                    value_bytes[1] = indata.InData[iw + 3];
+                                    value_bytes[0] = indata.InData[iw + 4];
+                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(value_bytes, 0);
                                     input_list[i].Data = register_value_uint32.ToString();
                                     input_list[i].Update = false;
                                     iw += 4;
@@ -492,11 +491,11 @@ namespace HART_viewer
                     if (!((iw + 2) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
-                        byte[] qwe = new byte[2];
-                        qwe[1] = indata.InData[iw + 1];
-                        qwe[0] = indata.InData[iw + 2];
-                        Int16 register_value_int16 = BitConverter.ToInt16(qwe, 0);
-                        UInt16 register_value_uint16 = BitConverter.ToUInt16(qwe, 0);
+                        byte[] value_bytes = new byte[2];
+                        value_bytes[1] = indata.InData[iw + 1];
+                        value_bytes[0] = indata.InData[iw + 2];
+                        Int16 register_value_int16 = BitConverter.ToInt16(value_bytes, 0);
+                        UInt16 register_value_uint16 = BitConverter.ToUInt16(value_bytes, 0);
                         // Neither list is null-checked in the 16-bit branch: both start empty and
                         // the register panels append their variables to them.
                         for (int i = 0; i < parameter_var.Length; i++)
@@ -545,7 +544,7 @@ namespace HART_viewer
                     if (!((iw + 4) >= indata.InData.Length))
                     {
                         byte CodeRegister = indata.InData[iw];
-                        byte[] qwe = new byte[4];
+                        byte[] value_bytes = new byte[4];
                         // A null parameter_var ends parsing of the whole reply, and dinamic_var is
                         // then not updated either.
                         if (parameter_var == null)
@@ -556,11 +555,11 @@ namespace HART_viewer
                             {
                                 if (parameter_var[i].Type == "float")
                                 {
-                                    qwe[3] = indata.InData[iw + 1];
-                                    qwe[2] = indata.InData[iw + 2];
-                                    qwe[1] = indata.InData[iw + 3];
-                                    qwe[0] = indata.InData[iw + 4];
-                                    Single register_value_float = BitConverter.ToSingle(qwe, 0);
+                                    value_bytes[3] = indata.InData[iw + 1];
+                                    value_bytes[2] = indata.InData[iw + 2];
+                                    value_bytes[1] = indata.InData[iw + 3];
+                                    value_bytes[0] = indata.InData[iw + 4];
+                                    Single register_value_float = BitConverter.ToSingle(value_bytes, 0);
                                     parameter_var[i].Data = register_value_float.ToString().Replace('.', ',');
                                     parameter_var[i].Update = false;
                                     break;
@@ -568,12 +567,11 @@ namespace HART_viewer
 
                                 if (parameter_var[i].Type == "uint32")
                                 {
-                                    qwe[3] = indata.InData[iw + 1];
-                                    qwe[2] = indata.InData[iw + 2];
-                                    qwe[1] = indata.InData[iw + 3];
-                                    qwe[0] = indata.InData[iw + 4];
-                                    Single register_value_float = BitConverter.ToSingle(qwe, 0);
-                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(qwe, 0);
+                                    value_bytes[3] = indata.InData[iw + 1];
+                                    value_bytes[2] = indata.InData[iw + 2];
+                                    value_bytes[1] = indata.InData[iw + 3];
+                                    value_bytes[0] = indata.InData[iw + 4];
+                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(value_bytes, 0);
                                     parameter_var[i].Data = register_value_uint32.ToString();
                                     parameter_var[i].Update = false;
                                     break;
@@ -587,11 +585,11 @@ namespace HART_viewer
                             {
                                 if (dinamic_var[i].Type == "float")
                                 {
-                                    qwe[3] = indata.InData[iw + 1];
-                                    qwe[2] = indata.InData[iw + 2];
-                                    qwe[1] = indata.InData[iw + 3];
-                                    qwe[0] = indata.InData[iw + 4];
-                                    Single register_value_float = BitConverter.ToSingle(qwe, 0);
+                                    value_bytes[3] = indata.InData[iw + 1];
+                                    value_bytes[2] = indata.InData[iw + 2];
+                                    value_bytes[1] = indata.InData[iw + 3];
+                                    value_bytes[0] = indata.InData[iw + 4];
+                                    Single register_value_float = BitConverter.ToSingle(value_bytes, 0);
                                     dinamic_var[i].Data = register_value_float.ToString().Replace('.', ',');
                                     dinamic_var[i].Update = false;
                                     break;
@@ -599,12 +597,11 @@ namespace HART_viewer
 
                                 if (dinamic_var[i].Type == "uint32")
                                 {
-                                    qwe[3] = indata.InData[iw + 1];
-                                    qwe[2] = indata.InData[iw + 2];
-                                    qwe[1] = indata.InData[iw + 3];
-                                    qwe[0] = indata.InData[iw + 4];
-                                    Single register_value_float = BitConverter.ToSingle(qwe, 0);
-                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(qwe, 0);
+                                    value_bytes[3] = indata.InData[iw + 1];
+                                    value_bytes[2] = indata.InData[iw + 2];
+                                    value_bytes[1] = indata.InData[iw + 3];
+                                    value_bytes[0] = indata.InData[iw + 4];
+                                    UInt32 register_value_uint32 = BitConverter.ToUInt32(value_bytes, 0);
                                     dinamic_var[i].Data = register_value_uint32.ToString();
                                     dinamic_var[i].Update = false;
                                     break;
@@ -616,7 +613,7 @@ namespace HART_viewer
                 }
             }
             // The register panels refresh their shown values on this event.
-            onDetectReceive(new Device_EventArgs(indata.CMD));
+            onDeviceParceDone(new Device_EventArgs(indata.CMD));
         }
     }
 }
