@@ -74,8 +74,7 @@ namespace HART_viewer {
 				
 		        // DockTopPortion below 1 is a fraction of the panel height, so the top dock area
 		        // stays about 80 px. For example, height 800 gives 0.1.
-		        double se =  (double)80/dockPanel1.Height;
-		        dockPanel1.DockTopPortion = se;
+		        dockPanel1.DockTopPortion = 80.0 / dockPanel1.Height;
 		        // Only the port name is restored here. The dock layout itself is not read back
 		        // from this file.
 		        Load_SettingsProgramm(PathSettings);
@@ -83,8 +82,7 @@ namespace HART_viewer {
 				f_message.Show(dockPanel1, DockState.DockBottom);
 				f_device_base_cmd.Show(dockPanel1, DockState.DockLeft);
 				f_Output.Show(f_message.Pane, DockAlignment.Left, 0.5);
-				double se =  (double)80/dockPanel1.Height;
-		        dockPanel1.DockTopPortion = se;
+				dockPanel1.DockTopPortion = 80.0 / dockPanel1.Height;
 			}
 
 
@@ -111,7 +109,7 @@ namespace HART_viewer {
 			f_cmd.Add_Command_Button(code_Command.Read_dynamic_variables_and_loop_current);
 			f_cmd.Add_Command_Button(code_Command.Self_test);
 			f_cmd.Add_Command_Button(code_Command.Reset_divice);
-			f_cmd.Add_Command_Button(code_Command.Encoding_currently);
+			f_cmd.Add_Command_Button(code_Command.Read_current_and_percent);
 			f_cmd.Add_Command_Button(code_Command.Start_DAC_fixation);
 			f_cmd.Add_Command_Button(code_Command.End_DAC_fixation);
 			f_cmd.Show(dockPanel1, DockState.DockTop);
@@ -152,8 +150,7 @@ namespace HART_viewer {
 					baud = 115200;
 				// If the port does not open, the button stays on play so the next click tries
 				// again. An exception is caught by ToolStripButton1Click.
-				bool successs_open = deviceData.OpenPort(toolStripComboBox1.Text,baud);
-				if (successs_open) {				
+				if (deviceData.OpenPort(toolStripComboBox1.Text,baud)) {				
 					toolStripButton1.Image = im_stop;
 				}
 				else {
@@ -591,8 +588,7 @@ namespace HART_viewer {
 			if (this.dockPanel1.Height > 0) {
 				// Skips a zero height, which would divide by zero. This happens when the window is
 				// minimized.
-				double se = (double)80 / this.dockPanel1.Height;
-				this.dockPanel1.DockTopPortion = se;
+				this.dockPanel1.DockTopPortion = 80.0 / this.dockPanel1.Height;
 			}
 		}
 
@@ -722,49 +718,49 @@ namespace HART_viewer {
 		/// bit shows light gray. 0x20 (CS) shows yellow, and the rest show green.
 		/// </summary>
 		public void UpdateDeviceStatus(byte Status) {
-			if ((Status & 0x80) != 0) {
+			if ((Status & (int)_STATUS_1.DEVICE_FAILED) != 0) {
 				tslMAL.BackColor = Color.Red;
 			} else {
 				tslMAL.BackColor = Color.LightGray;
 			}
 			
-			if ((Status & 0x40) != 0) {
+			if ((Status & (int)_STATUS_1.CONFIG_CHANGED) != 0) {
 				tslCfgC.BackColor = Color.ForestGreen;
 			} else {
 				tslCfgC.BackColor = Color.LightGray;
 			}
 			
-			if ((Status & 0x20) != 0) {
+			if ((Status & (int)_STATUS_1.COLD_START) != 0) {
 				tslCS.BackColor = Color.Yellow;
 			} else {
 				tslCS.BackColor = Color.LightGray;
 			}
 			
-			if ((Status & 0x10) != 0) {
+			if ((Status & (int)_STATUS_1.MORE_STATUS) != 0) {
 				tslMSA.BackColor = Color.ForestGreen;
 			} else {
 				tslMSA.BackColor = Color.LightGray;
 			}
 
-			if ((Status & 0x08) != 0) {
+			if ((Status & (int)_STATUS_1.ANALOG_FIXED) != 0) {
 				tslLCF.BackColor = Color.ForestGreen;
 			} else {
 				tslLCF.BackColor = Color.LightGray;
 			}
 
-			if ((Status & 0x04) != 0) {
+			if ((Status & (int)_STATUS_1.ANALOG_STURATE) != 0) {
 				tslLCS.BackColor = Color.ForestGreen;
 			} else {
 				tslLCS.BackColor = Color.LightGray;
 			}
 
-			if ((Status & 0x02) != 0) {
+			if ((Status & (int)_STATUS_1.SV_OUT_OF_RANGE) != 0) {
 				tslVout.BackColor = Color.ForestGreen;
 			} else {
 				tslVout.BackColor = Color.LightGray;
 			}
 
-			if ((Status & 0x01) != 0) {
+			if ((Status & (int)_STATUS_1.PV_OUT_OF_RANGE) != 0) {
 				tslPVout.BackColor = Color.ForestGreen;
 			} else {
 				tslPVout.BackColor = Color.LightGray;

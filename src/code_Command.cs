@@ -7,7 +7,7 @@ namespace HART_viewer.commands_HART
 	{
 		public const int Read_unique_identifier = 0;
 		public const int Read_primary_variable = 1;
-		public const int Encoding_currently = 2;		// ток и процент диапазона
+		public const int Read_current_and_percent = 2;	// ток и процент диапазона
 		public const int Read_dynamic_variables_and_loop_current = 3;
 		public const int Start_DAC_fixation = 40;		// вход в режим фиксированного тока
 		public const int End_DAC_fixation = 40;			// выход из режима фиксированного тока
