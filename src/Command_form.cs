@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using HART_viewer.commands_HART;
 
 namespace HART_viewer
 {
@@ -259,7 +260,7 @@ namespace HART_viewer
             Data[1] = B_current[2];
             Data[2] = B_current[1];
             Data[3] = B_current[0];
-            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(40, Data);
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(code_Command.Start_DAC_fixation, Data);
             if ((indata.isDone == true) && (indata.Status1 == 0))
             {
                 try
@@ -474,7 +475,7 @@ namespace HART_viewer
         public void Command_36_Set_PV_Upper_Range()
         {
             byte[] Data = new byte[0];
-            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(36, Data);
+            main.deviceData.HART_CMD_Transmitt(36, Data);
 
         }
         /// <summary>
@@ -484,7 +485,7 @@ namespace HART_viewer
         public void Command_37_Set_PV_Lower_Range()
         {
             byte[] Data = new byte[0];
-            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(37, Data);
+            main.deviceData.HART_CMD_Transmitt(37, Data);
         }
         /// <summary>
         /// Two steps. The first request sends two zero bytes. If it succeeds, the two bytes
@@ -618,8 +619,7 @@ namespace HART_viewer
                     b[2] = indata.InData[0];
                     b[1] = indata.InData[1];
                     b[0] = indata.InData[2];
-                    UInt32 assembly = BitConverter.ToUInt32(b, 0);
-                    main.deviceData.generic_device_params.AssemblyNumber = assembly;
+                    main.deviceData.generic_device_params.AssemblyNumber = BitConverter.ToUInt32(b, 0);
                 }
                 catch { }
                 this.main.Invoke(new EventHandler(delegate
@@ -830,7 +830,7 @@ namespace HART_viewer
                 {
                     B_Message[i] = indata.InData[i];
                 }
-                main.deviceData.generic_device_params.MESSAGE = main.deviceData.hart.DecodeString(B_Message); ;
+                main.deviceData.generic_device_params.MESSAGE = main.deviceData.hart.DecodeString(B_Message);
                 this.main.Invoke(new EventHandler(delegate
                 {
                     main.UpdateDeviceStatus(indata.Status2);
@@ -866,22 +866,20 @@ namespace HART_viewer
         public void Command_22_Write_LongTag()
         {
             byte[] Data = new byte[32];
-            System.Text.Encoding win1252 = System.Text.Encoding.GetEncoding("ISO-8859-1");
-            byte[] Wind1252 = win1252.GetBytes(main.deviceData.generic_device_params.LONG_TAG + "                                                                       ");
+            System.Text.Encoding latin1 = System.Text.Encoding.GetEncoding("ISO-8859-1");
+            byte[] B_LongTag = latin1.GetBytes(main.deviceData.generic_device_params.LONG_TAG + "                                                                       ");
             for (int i = 0; i < Data.Length; i++)
             {
-                Data[i] = Wind1252[i];
+                Data[i] = B_LongTag[i];
             }
             _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(22, Data);
             if ((indata.isDone == true) && (indata.Status1 == 0))
             {
                 try
                 {
-                    System.Text.Encoding win = System.Text.Encoding.GetEncoding("ISO-8859-1");
                     // The whole reply is decoded as ISO-8859-1. Any trailing padding stays in
                     // LONG_TAG.
-                    string win1 = win.GetString(indata.InData);
-                    main.deviceData.generic_device_params.LONG_TAG = win1;
+                    main.deviceData.generic_device_params.LONG_TAG = latin1.GetString(indata.InData);
                 }
                 catch { }
 
@@ -899,9 +897,8 @@ namespace HART_viewer
             {
                 // The whole reply is decoded as ISO-8859-1. Any trailing padding stays in
                 // LONG_TAG.
-                System.Text.Encoding win = System.Text.Encoding.GetEncoding("ISO-8859-1");
-                string win1 = win.GetString(indata.InData);
-                main.deviceData.generic_device_params.LONG_TAG = win1;
+                System.Text.Encoding latin1 = System.Text.Encoding.GetEncoding("ISO-8859-1");
+                main.deviceData.generic_device_params.LONG_TAG = latin1.GetString(indata.InData);
                 this.main.Invoke(new EventHandler(delegate
                 {
                     main.UpdateDeviceStatus(indata.Status2);
@@ -916,7 +913,7 @@ namespace HART_viewer
         public void Command_0_Read_ID()
         {
             byte[] Data = new byte[0];
-            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(0, Data);
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(code_Command.Read_unique_identifier, Data);
             if ((indata.isDone == true) && (indata.InData.Length >= 12))
             {
 
@@ -929,7 +926,7 @@ namespace HART_viewer
                 main.deviceData.hart.HartSettings.Manufacturer_code = indata.InData[1];
                 main.deviceData.hart.HartSettings.Device_type = indata.InData[2];
                 main.deviceData.hart.HartSettings.HART_Software_version = indata.InData[6];
-                main.deviceData.hart.HartSettings.HART_Device_Revision_Level = (byte)(indata.InData[7] >> 3);
+                main.deviceData.hart.HartSettings.HART_Device_Revision_Level = indata.InData[7] >> 3;
                 main.deviceData.hart.HartSettings.Device_ID2 = indata.InData[9];
                 main.deviceData.hart.HartSettings.Device_ID1 = indata.InData[10];
                 main.deviceData.hart.HartSettings.Device_ID0 = indata.InData[11];
@@ -970,7 +967,7 @@ namespace HART_viewer
         public void Command_1_Read_PV()
         {
             byte[] Data = new byte[0];
-            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(1, Data);
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(code_Command.Read_primary_variable, Data);
             if ((indata.isDone == true) && (indata.Status1 == 0))
             {
                 byte[] B_Float = new byte[4];
@@ -979,8 +976,7 @@ namespace HART_viewer
                 B_Float[1] = indata.InData[3];
                 B_Float[0] = indata.InData[4];
 
-                float PV = BitConverter.ToSingle(B_Float, 0);
-                main.deviceData.generic_device_params.PV_value = PV;
+                main.deviceData.generic_device_params.PV_value = BitConverter.ToSingle(B_Float, 0);
                 this.main.Invoke(new EventHandler(delegate
                 {
                     main.UpdateDeviceStatus(indata.Status2);
@@ -996,7 +992,7 @@ namespace HART_viewer
         public void Command_2_Read_Current_and_Percent()
         {
             byte[] Data = new byte[0];
-            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(2, Data);
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(code_Command.Read_current_and_percent, Data);
             if ((indata.isDone == true) && (indata.Status1 == 0))
             {
                 byte[] B_float = new byte[4];
@@ -1023,7 +1019,7 @@ namespace HART_viewer
         public void Command_41_Self_Test()
         {
             byte[] Data = new byte[0];
-            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(41, Data);
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(code_Command.Self_test, Data);
             if ((indata.isDone == true) && (indata.Status1 == 0))
             {
                 this.main.Invoke(new EventHandler(delegate
@@ -1039,7 +1035,7 @@ namespace HART_viewer
         public void Command_42_Device_Reset()
         {
             byte[] Data = new byte[0];
-            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(42, Data);
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(code_Command.Reset_divice, Data);
             if ((indata.isDone == true) && (indata.Status1 == 0))
             {
                 this.main.Invoke(new EventHandler(delegate
@@ -1057,7 +1053,7 @@ namespace HART_viewer
         public void Command_3_ReadDynamicVar_and_Current()
         {
             byte[] Data = new byte[0];
-            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(3, Data);
+            _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(code_Command.Read_dynamic_variables_and_loop_current, Data);
             if ((indata.isDone == true) && (indata.Status1 == 0))
             {
                 byte[] B_float = new byte[4];
@@ -1065,36 +1061,31 @@ namespace HART_viewer
                 B_float[2] = indata.InData[1];
                 B_float[1] = indata.InData[2];
                 B_float[0] = indata.InData[3];
-                float I_Current = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.Current = I_Current;
+                main.deviceData.generic_device_params.Current = BitConverter.ToSingle(B_float, 0);
                 main.deviceData.generic_device_params.PV_unit_code = indata.InData[4];
                 B_float[3] = indata.InData[5];
                 B_float[2] = indata.InData[6];
                 B_float[1] = indata.InData[7];
                 B_float[0] = indata.InData[8];
-                float PV = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.PV_value = PV;
+                main.deviceData.generic_device_params.PV_value = BitConverter.ToSingle(B_float, 0);
                 main.deviceData.generic_device_params.SV_unit_code = indata.InData[9];
                 B_float[3] = indata.InData[10];
                 B_float[2] = indata.InData[11];
                 B_float[1] = indata.InData[12];
                 B_float[0] = indata.InData[13];
-                float SV = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.SV_value = SV;
+                main.deviceData.generic_device_params.SV_value = BitConverter.ToSingle(B_float, 0);
                 main.deviceData.generic_device_params.TV_unit_code = indata.InData[14];
                 B_float[3] = indata.InData[15];
                 B_float[2] = indata.InData[16];
                 B_float[1] = indata.InData[17];
                 B_float[0] = indata.InData[18];
-                float TV = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.TV_value = TV;
+                main.deviceData.generic_device_params.TV_value = BitConverter.ToSingle(B_float, 0);
                 main.deviceData.generic_device_params.QV_unit_code = indata.InData[19];
                 B_float[3] = indata.InData[20];
                 B_float[2] = indata.InData[21];
                 B_float[1] = indata.InData[22];
                 B_float[0] = indata.InData[23];
-                float QV = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.QV_value = QV;
+                main.deviceData.generic_device_params.QV_value = BitConverter.ToSingle(B_float, 0);
                 this.main.Invoke(new EventHandler(delegate
                 {
                     main.UpdateDeviceStatus(indata.Status2);
@@ -1128,47 +1119,41 @@ namespace HART_viewer
                 B_float[2] = indata.InData[5];
                 B_float[1] = indata.InData[6];
                 B_float[0] = indata.InData[7];
-                float I_Current = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.Current = I_Current;
+                main.deviceData.generic_device_params.Current = BitConverter.ToSingle(B_float, 0);
 
                 B_float[3] = indata.InData[12];
                 B_float[2] = indata.InData[13];
                 B_float[1] = indata.InData[14];
                 B_float[0] = indata.InData[15];
-                float I_Pircent = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.Pircent = I_Pircent;
+                main.deviceData.generic_device_params.Pircent = BitConverter.ToSingle(B_float, 0);
 
                 main.deviceData.generic_device_params.PV_unit_code = indata.InData[19];
                 B_float[3] = indata.InData[20];
                 B_float[2] = indata.InData[21];
                 B_float[1] = indata.InData[22];
                 B_float[0] = indata.InData[23];
-                float PV = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.PV_value = PV;
+                main.deviceData.generic_device_params.PV_value = BitConverter.ToSingle(B_float, 0);
 
                 main.deviceData.generic_device_params.SV_unit_code = indata.InData[27];
                 B_float[3] = indata.InData[28];
                 B_float[2] = indata.InData[29];
                 B_float[1] = indata.InData[30];
                 B_float[0] = indata.InData[31];
-                float SV = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.SV_value = SV;
+                main.deviceData.generic_device_params.SV_value = BitConverter.ToSingle(B_float, 0);
 
                 main.deviceData.generic_device_params.TV_unit_code = indata.InData[35];
                 B_float[3] = indata.InData[36];
                 B_float[2] = indata.InData[37];
                 B_float[1] = indata.InData[38];
                 B_float[0] = indata.InData[39];
-                float TV = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.TV_value = TV;
+                main.deviceData.generic_device_params.TV_value = BitConverter.ToSingle(B_float, 0);
 
                 main.deviceData.generic_device_params.QV_unit_code = indata.InData[43];
                 B_float[3] = indata.InData[44];
                 B_float[2] = indata.InData[45];
                 B_float[1] = indata.InData[46];
                 B_float[0] = indata.InData[47];
-                float QV = BitConverter.ToSingle(B_float, 0);
-                main.deviceData.generic_device_params.QV_value = QV;
+                main.deviceData.generic_device_params.QV_value = BitConverter.ToSingle(B_float, 0);
             }
         }
         public void Command_7_ReadLoopConfiguration()
@@ -1458,7 +1443,7 @@ namespace HART_viewer
         /// Returns the raw response whatever the outcome, so callers must check isDone and Status1
         /// themselves. The status is refreshed only on success.
         /// </summary>
-        public _INPUT_DATA Command_162_Start_Internal_Programm(byte[] Cmd, bool ture)
+        public _INPUT_DATA Command_162_Start_Internal_Programm(byte[] Cmd, bool none)
         {
             _INPUT_DATA indata = main.deviceData.HART_CMD_Transmitt(162, Cmd);
             if ((indata.isDone == true) && (indata.Status1 == 0))
