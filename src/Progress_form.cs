@@ -168,8 +168,7 @@ namespace HART_viewer
 		/// </summary>
 		void BackgroundWorker1RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			EventArgs ss = new EventArgs();
-			onDetectReceive(ss);
+			onDoneWorkflow(new EventArgs());
 			backgroundWorker1.CancelAsync();
 			this.isDone = true;
 			if(this.isClose){
@@ -179,7 +178,7 @@ namespace HART_viewer
 				MessageBox.Show(e.Error.Message, "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		protected virtual void onDetectReceive(EventArgs e)
+		protected virtual void onDoneWorkflow(EventArgs e)
 		{ if (done_workflow != null)
             done_workflow(this, e);
 		}

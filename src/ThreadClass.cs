@@ -41,7 +41,6 @@ namespace HART_viewer
 
 		void BackgroundWorker1RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			EventArgs ss = new EventArgs();
 			this.worker.CancelAsync();
 			if (e.Error != null)
 				MessageBox.Show(e.Error.Message, "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Error);
