@@ -71,12 +71,10 @@ namespace HART_viewer
             string[] Word = B.Tag.ToString().Split(';');
 
             // The index field was written from a byte, so it parses back into 0..255.
-            byte BB = Convert.ToByte(Word[2]);
-            string description = Word[1];
+            byte ProgramIndex = Convert.ToByte(Word[2]);
 
             if (Word.Length > 3)
             {
-                string[] tmps = Word[3].Split('#');
                 ExternalCommandParameters Dialog = new ExternalCommandParameters(Word[3], string.Empty);
 
                 if (Dialog.ShowDialog() == DialogResult.OK)
@@ -84,14 +82,14 @@ namespace HART_viewer
                     // Payload is the program index followed by the dialog's bytes in order, e.g.
                     // index 5 with parameters {1, 2} gives {5, 1, 2}.
                     byte[] Bytes = new byte[Dialog.ByteParameters.Length + 1];
-                    Bytes[0] = BB;
+                    Bytes[0] = ProgramIndex;
 
                     for (int i = 0; i < Dialog.ByteParameters.Length; i++)
                     {
                         Bytes[i + 1] = Dialog.ByteParameters[i];
                     }
 
-                    _INPUT_DATA input_data = main.f_cmd.Command_162_Start_Internal_Programm(Bytes, true);
+                    main.f_cmd.Command_162_Start_Internal_Programm(Bytes, true);
                 }
 
                 // Closed on every outcome. Cancelling sends nothing to the device.
@@ -100,9 +98,9 @@ namespace HART_viewer
             else
             {
                 byte[] Bytes = new byte[1];
-                Bytes[0] = BB;
+                Bytes[0] = ProgramIndex;
 
-                _INPUT_DATA input_data = main.f_cmd.Command_162_Start_Internal_Programm(Bytes, true);
+                main.f_cmd.Command_162_Start_Internal_Programm(Bytes, true);
             }
         }
 
