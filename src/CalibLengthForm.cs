@@ -194,7 +194,7 @@ namespace HART_viewer
         /// <summary>
         /// Drops the panel by its name so createTable can add a fresh one.
         /// </summary>
-        private void remoteTable()
+        private void removeTable()
         {
             for (int i = 0; i < groupBox1.Controls.Count; i++)
             {
@@ -244,11 +244,10 @@ namespace HART_viewer
 
             _VARIABLE[] vars = main.f_cmd.Command_152_WRITE_FLOAT_REGISTER(lstBytes.ToArray(), true);
 
-            bool result = false;
             if ((vars.Length > 0) && (vars[0].Index == indexParam)) return true;
 
             MessageBox.Show(string.Format("Ошибка записи параметра {0:D}", indexParam), "C152", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            return result;
+            return false;
         }
 
         /// <summary>
@@ -266,12 +265,11 @@ namespace HART_viewer
 
             _VARIABLE[] vars = main.f_cmd.Command_151_WRITE_INT_REGISTER(lstBytes.ToArray(), true);
 
-            bool result = false;
             if ((vars.Length > 0) && (vars[0].Index == indexParam))
                 return true;
             
             MessageBox.Show(string.Format("Ошибка записи параметра {0:D}", indexParam), "C151", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            return result;
+            return false;
         }
 
         /// <summary>
@@ -374,7 +372,7 @@ namespace HART_viewer
         /// </summary>
         private void UpdateIface(DataInfo data)
         {
-            if (table != null) remoteTable();
+            if (table != null) removeTable();
             if (data.CountPoints < 2)
                 return;
 
@@ -398,7 +396,7 @@ namespace HART_viewer
         /// Handler of buttonCreatePoints. It discards current points and lays out new evenly spaced
         /// ones with no times.
         /// </summary>
-        private void button4_Click(object sender, EventArgs e)
+        private void buttonCreatePoints_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show("Предыдующие данные будет утеряны!" + Environment.NewLine + "Хотите продолжить?",
                 "Подтверждение...", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
@@ -420,9 +418,9 @@ namespace HART_viewer
             if (comboBoxCountPoints.SelectedItem == null)
                 comboBoxCountPoints.SelectedIndex = 0;
 
-            int u32CountPoints = Convert.ToInt32(comboBoxCountPoints.SelectedItem.ToString());
+            int countPoints = Convert.ToInt32(comboBoxCountPoints.SelectedItem.ToString());
 
-            data = recalcData(length, u32CountPoints);
+            data = recalcData(length, countPoints);
             UpdateIface(data);
         }
 
@@ -726,7 +724,7 @@ namespace HART_viewer
             this.buttonCreatePoints.TabIndex = 5;
             this.buttonCreatePoints.Text = "Задать";
             this.buttonCreatePoints.UseVisualStyleBackColor = true;
-            this.buttonCreatePoints.Click += new System.EventHandler(this.button4_Click);
+            this.buttonCreatePoints.Click += new System.EventHandler(this.buttonCreatePoints_Click);
             // 
             // label5
             // 
