@@ -216,7 +216,7 @@ namespace HART_viewer
 			this.txbBeginIndex.TabIndex = 1;
 			this.txbBeginIndex.Text = "0";
 			this.txbBeginIndex.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-			this.txbBeginIndex.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+			this.txbBeginIndex.TextChanged += new System.EventHandler(this.txbBeginIndex_TextChanged);
 			// 
 			// IsRange
 			// 

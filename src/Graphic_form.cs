@@ -27,7 +27,7 @@ namespace HART_viewer
 		/// worker uses fixed values for the whole read.
 		/// </summary>
 		int Length_graph;
-		int Steep_graph;
+		int Step_graph;
 		int Selected_index;
 
 		private ToolStrip toolStrip1;
@@ -148,8 +148,8 @@ namespace HART_viewer
 			// copies.
 			l2.line = new ZedGraph.PointPairList();
 			l2.Length = Length;
-			// steep starts at 1, but Read_Graphic takes the step from toolStripComboBox1 instead.
-			l2.steep = 1;
+			// step starts at 1, but Read_Graphic takes the step from toolStripComboBox1 instead.
+			l2.step = 1;
 
 			toolStripComboBox2.Items.Add(CurveName);
 			linesList.Add(l2);
@@ -175,7 +175,7 @@ namespace HART_viewer
             
             l2.line = new ZedGraph.PointPairList();
             l2.Length = Length;
-            l2.steep = 1;
+            l2.step = 1;
 
             toolStripComboBox2.Items.Add(CurveName);
             linesList.Add(l2);
@@ -222,7 +222,7 @@ namespace HART_viewer
 		{
 			
 			Length_graph = linesList[toolStripComboBox2.SelectedIndex].Length;
-			Steep_graph = linesList[toolStripComboBox2.SelectedIndex].steep;
+			Step_graph = linesList[toolStripComboBox2.SelectedIndex].step;
 			Selected_index = toolStripComboBox2.SelectedIndex;
 
 			if (IsNumeric(toolStripComboBox3.Text))
@@ -237,7 +237,7 @@ namespace HART_viewer
 			}
 			if (IsNumeric(toolStripComboBox1.Text) && Convert.ToInt32(toolStripComboBox1.Text) > 0)
 			{
-				Steep_graph = Convert.ToInt32(toolStripComboBox1.Text);
+				Step_graph = Convert.ToInt32(toolStripComboBox1.Text);
 				toolStripComboBox1.BackColor = Color.White;
 			}
 			else
@@ -253,7 +253,6 @@ namespace HART_viewer
 			// With the range box ticked, txbEndIndex replaces the count. An unparsable value there
 			// keeps the count from toolStripComboBox3.
 			Length_graph = getEndIndexDot();
-			int st = Length_graph;
 			
 			// All three branches open a fresh progress window with the same setup. A previous
 			// window that is still open is disposed first.
@@ -263,7 +262,7 @@ namespace HART_viewer
 				{
 					progressF = new Progress_form();
 					progressF.Show();
-					progressF.Set_new_Max(st);
+					progressF.Set_new_Max(Length_graph);
 					progressF.CancelTimeout_set = false;
 					// int8 and uint8 read 1-byte samples, int32, uint32 and float read 4-byte
 					// samples, and int16, uint16 and any other type read 2-byte samples.
@@ -319,7 +318,7 @@ namespace HART_viewer
 					progressF.Dispose();
 					progressF = new Progress_form();
 					progressF.Show();
-					progressF.Set_new_Max(st);
+					progressF.Set_new_Max(Length_graph);
 					progressF.CancelTimeout_set = false;
 					switch (Reading_type)
 					{
@@ -373,7 +372,7 @@ namespace HART_viewer
 			{
 				progressF = new Progress_form();
 				progressF.Show();
-				progressF.Set_new_Max(st);
+				progressF.Set_new_Max(Length_graph);
 				progressF.CancelTimeout_set = false;
 				switch (Reading_type)
 				{
@@ -478,11 +477,10 @@ namespace HART_viewer
 			if (cnt != 0)
 			{
 				// первичная установка начальных параметров пересылки
-				int Byte_counter = 0;
 				Cmd_data[0] = Convert.ToByte(linesList[Selected_index].Index);
-				Cmd_data[1] = Convert.ToByte(Byte_counter / 256);
-				Cmd_data[2] = Convert.ToByte(Byte_counter % 256);
-				Cmd_data[3] = Convert.ToByte(Steep_graph);
+				Cmd_data[1] = 0;
+				Cmd_data[2] = 0;
+				Cmd_data[3] = Convert.ToByte(Step_graph);
 				Cmd_data[4] = 20;
 				_INPUT_DATA data = main.deviceData.HART_CMD_Transmitt(157, Cmd_data);
 				if (data.isDone & data.Status1 == 0) result = true;
@@ -500,7 +498,7 @@ namespace HART_viewer
 					Cmd_data[0] = Convert.ToByte(linesList[Selected_index].Index);
 					Cmd_data[1] = Convert.ToByte(cnt / 256);
 					Cmd_data[2] = Convert.ToByte(cnt % 256);
-					Cmd_data[3] = Convert.ToByte(Steep_graph);
+					Cmd_data[3] = Convert.ToByte(Step_graph);
 					Cmd_data[4] = 20;
 					_INPUT_DATA data = main.deviceData.HART_CMD_Transmitt(157, Cmd_data);
 					
@@ -514,12 +512,12 @@ namespace HART_viewer
 							// The reply carries the first X as big-endian in InData[1..2] and the
 							// X step in InData[3]. The bytes are swapped because BitConverter
 							// reads little-endian on this platform.
-							byte[] bb4 = new byte[2];
-							bb4[1] = data.InData[1];
-							bb4[0] = data.InData[2];
+							byte[] value_bytes = new byte[2];
+							value_bytes[1] = data.InData[1];
+							value_bytes[0] = data.InData[2];
 							
-							short val = BitConverter.ToInt16(bb4, 0);
-							short steep = data.InData[3];
+							short val = BitConverter.ToInt16(value_bytes, 0);
+							short x_step = data.InData[3];
 
 							// Samples begin at InData[5]. X is a short, so it wraps negative past
 							// 32767.
@@ -546,7 +544,7 @@ namespace HART_viewer
 									val3 = val2;
 								}
 								points.Add(val, val3 * linesList[Selected_index].Mul);
-								val = (short)(val + steep);
+								val = (short)(val + x_step);
 							}
 						}
 						catch {}
@@ -560,10 +558,10 @@ namespace HART_viewer
                         }));
 
 
-                        // Each reply covers 20 samples spaced Steep_graph apart, so with step 4
+                        // Each reply covers 20 samples spaced Step_graph apart, so with step 4
                         // cnt goes 0, 80, 160. Only a successful reply advances cnt; otherwise the
                         // same chunk is requested again until the read is cancelled.
-                        cnt = cnt + 20 * Steep_graph;
+                        cnt = cnt + 20 * Step_graph;
 						background.ReportProgress(cnt, cnt.ToString() + " из " + Length_graph.ToString());
 					}
 					if (background.CancellationPending)
@@ -586,11 +584,10 @@ namespace HART_viewer
             if (cnt != 0)
             {
                 // первичная установка начальных параметров пересылки
-                int Byte_counter = 0;
                 Cmd_data[0] = Convert.ToByte(linesList[Selected_index].Index);
-                Cmd_data[1] = Convert.ToByte(Byte_counter / 256);
-                Cmd_data[2] = Convert.ToByte(Byte_counter % 256);
-                Cmd_data[3] = Convert.ToByte(Steep_graph);
+                Cmd_data[1] = 0;
+                Cmd_data[2] = 0;
+                Cmd_data[3] = Convert.ToByte(Step_graph);
                 Cmd_data[4] = 10;
                 _INPUT_DATA data = main.deviceData.HART_CMD_Transmitt(158, Cmd_data);
                 if (data.isDone & data.Status1 == 0) result = true;
@@ -609,7 +606,7 @@ namespace HART_viewer
                     Cmd_data[0] = Convert.ToByte(linesList[Selected_index].Index);
                     Cmd_data[1] = Convert.ToByte(cnt / 256);
                     Cmd_data[2] = Convert.ToByte(cnt % 256);
-                    Cmd_data[3] = Convert.ToByte(Steep_graph);
+                    Cmd_data[3] = Convert.ToByte(Step_graph);
                     Cmd_data[4] = 10;
 
                     _INPUT_DATA data = main.deviceData.HART_CMD_Transmitt(158, Cmd_data);
@@ -618,29 +615,29 @@ namespace HART_viewer
                         ZedGraph.PointPairList points = new ZedGraph.PointPairList();
                         try
                         {
-                            byte[] bb4 = new byte[2];
-                            bb4[1] = data.InData[1];
-                            bb4[0] = data.InData[2];
+                            byte[] value_bytes = new byte[2];
+                            value_bytes[1] = data.InData[1];
+                            value_bytes[0] = data.InData[2];
                             
-                            short val = BitConverter.ToInt16(bb4,0);
-                            short steep = data.InData[3];
+                            short val = BitConverter.ToInt16(value_bytes,0);
+                            short x_step = data.InData[3];
                             for (int j = 0; j < 10; j++)
                             {
-                                // Sample j sits in InData[5+2j] (high) and InData[6+2j] (low). bb4
-                                // is reused once X has been decoded.
-                                bb4[1] = data.InData[5 + j * 2];
-                                bb4[0] = data.InData[6 + j * 2];
+                                // Sample j sits in InData[5+2j] (high) and InData[6+2j] (low).
+                                // value_bytes is reused once X has been decoded.
+                                value_bytes[1] = data.InData[5 + j * 2];
+                                value_bytes[0] = data.InData[6 + j * 2];
                                 if (linesList[Selected_index].Type == "int16")
                                 {
-                                    short val2 = BitConverter.ToInt16(bb4, 0);
+                                    short val2 = BitConverter.ToInt16(value_bytes, 0);
                                     points.Add(val, val2);
                                 }
                                 else
                                 {
-                                    UInt16 val2 = BitConverter.ToUInt16(bb4, 0);
+                                    UInt16 val2 = BitConverter.ToUInt16(value_bytes, 0);
                                     points.Add(val, val2);
                                 }
-                                val = (short)(val + steep);
+                                val = (short)(val + x_step);
                             }
                         }
 						catch { }
@@ -652,7 +649,7 @@ namespace HART_viewer
 
 
                         // With step 4, cnt goes 0, 40, 80.
-                        cnt = cnt + 10 * Steep_graph;
+                        cnt = cnt + 10 * Step_graph;
                         background.ReportProgress(cnt, cnt.ToString() + " из " + Length_graph.ToString());
                     }
                     if (background.CancellationPending)
@@ -677,11 +674,10 @@ namespace HART_viewer
             if (cnt != 0)
             {
                 // первичная установка начальных параметров пересылки
-                int Byte_counter = 0;
                 Cmd_data[0] = Convert.ToByte(linesList[Selected_index].Index);
-                Cmd_data[1] = Convert.ToByte(Byte_counter / 256);
-                Cmd_data[2] = Convert.ToByte(Byte_counter % 256);
-                Cmd_data[3] = Convert.ToByte(Steep_graph);
+                Cmd_data[1] = 0;
+                Cmd_data[2] = 0;
+                Cmd_data[3] = Convert.ToByte(Step_graph);
                 Cmd_data[4] = 5;
                 _INPUT_DATA data = main.deviceData.HART_CMD_Transmitt(159, Cmd_data);
                 if (data.isDone & data.Status1 == 0) result = true;
@@ -700,7 +696,7 @@ namespace HART_viewer
                     Cmd_data[0] = Convert.ToByte(linesList[Selected_index].Index);
                     Cmd_data[1] = Convert.ToByte(cnt / 256);
                     Cmd_data[2] = Convert.ToByte(cnt % 256);
-                    Cmd_data[3] = Convert.ToByte(Steep_graph);
+                    Cmd_data[3] = Convert.ToByte(Step_graph);
                     Cmd_data[4] = 5;
 
                     _INPUT_DATA data = main.deviceData.HART_CMD_Transmitt(159, Cmd_data);
@@ -709,26 +705,26 @@ namespace HART_viewer
                         ZedGraph.PointPairList points = new ZedGraph.PointPairList();
                         try
                         {
-                            byte[] bb4 = new byte[4];
+                            byte[] value_bytes = new byte[4];
                             
-                            bb4[1] = data.InData[1];
-                            bb4[0] = data.InData[2];
-                            short val = BitConverter.ToInt16(bb4, 0);
+                            value_bytes[1] = data.InData[1];
+                            value_bytes[0] = data.InData[2];
+                            short val = BitConverter.ToInt16(value_bytes, 0);
 
-                            short steep = data.InData[3];
+                            short x_step = data.InData[3];
                             for (int j = 0; j < 5; j++)
                             {
 
                                 // Sample j spans InData[5+4j]..InData[8+4j], most significant byte
                                 // first, and is reversed for BitConverter.
-                                bb4[3] = data.InData[5 + j * 4];
-                                bb4[2] = data.InData[6 + j * 4];
-                                bb4[1] = data.InData[7 + j * 4];
-                                bb4[0] = data.InData[8 + j * 4];
+                                value_bytes[3] = data.InData[5 + j * 4];
+                                value_bytes[2] = data.InData[6 + j * 4];
+                                value_bytes[1] = data.InData[7 + j * 4];
+                                value_bytes[0] = data.InData[8 + j * 4];
                                 
-                                Single valFloat = BitConverter.ToSingle(bb4, 0);
-                                Int32 valInt32 = BitConverter.ToInt32(bb4, 0);
-                                UInt32 valUInt32 = BitConverter.ToUInt32(bb4, 0);
+                                Single valFloat = BitConverter.ToSingle(value_bytes, 0);
+                                Int32 valInt32 = BitConverter.ToInt32(value_bytes, 0);
+                                UInt32 valUInt32 = BitConverter.ToUInt32(value_bytes, 0);
                                 switch (Type)
                                 {
                                     case "float":
@@ -752,7 +748,7 @@ namespace HART_viewer
                                             break;
                                         }
                                 }
-                                val = (short)(val + steep);
+                                val = (short)(val + x_step);
                             }
                         }
 						catch { }
@@ -764,7 +760,7 @@ namespace HART_viewer
 
 
                         // With step 4, cnt goes 0, 20, 40.
-                        cnt = cnt + 5 * Steep_graph;
+                        cnt = cnt + 5 * Step_graph;
                         background.ReportProgress(cnt, cnt.ToString() + " из " + Length_graph.ToString());
                     }
                     if (background.CancellationPending)
@@ -809,7 +805,7 @@ namespace HART_viewer
 
         }
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void txbBeginIndex_TextChanged(object sender, EventArgs e)
 		{
 
         }

@@ -101,7 +101,7 @@ namespace HART_viewer
 		public String Name;
 		public String Type;
 		public int Length;
-		public int steep;
+		public int step;
 		public int Mul;
 	}
 	
