@@ -213,7 +213,7 @@ namespace HART_viewer {
 						ToolStripMenuItem t = new ToolStripMenuItem();
 						t.Checked = true;
 						t.CheckState = CheckState.Checked;
-						t.Name = "baseHARTToolStripMenuItem";
+						t.Name = "graphToolStripMenuItem";
 						t.Size = new System.Drawing.Size(152, 22);
 						t.Text = "График";
 						t.Tag = "График";
